@@ -1,0 +1,49 @@
+using System;
+using Valdavio;
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+    public class AppTimer : wqGlobalSingletonBehaviour<AppTimer>
+    {
+        private float _guiTimeScale;
+        private float _gameTimeScale;
+
+
+        public float gameTime;
+        public float gameDTime { get { return Time.deltaTime * _gameTimeScale; } }
+        public float guiDTime { get { return Time.deltaTime * _guiTimeScale; } }
+        public event Action<float> event_GameTimeScaleChanged;
+        public float guiTimeScale { get { return _guiTimeScale; } set { _guiTimeScale = value; } }
+
+        public float gameTimeScale 
+        { 
+            get { return _gameTimeScale; } 
+            set 
+            {
+                if (!Mathf.Approximately(_gameTimeScale, value))
+                {
+                    _gameTimeScale = value;
+
+                    if (event_GameTimeScaleChanged != null)
+                    {
+                        event_GameTimeScaleChanged(value);
+                    }
+                }
+            }
+        }
+
+        public override void DoAwake()
+        {
+            base.DoAwake();
+            _gameTimeScale = 1.0f;
+            _guiTimeScale  = 1.0f;
+            gameTime = Time.time;
+        }
+
+        private void Update()
+        {
+            gameTime += gameDTime;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class NoResourcesPanel : MonoBehaviour
+	{
+		public GameIconView[] icon;
+		public tk2dTextMesh[] textValue;
+
+	}
+} // namespace TimeManagerEngine

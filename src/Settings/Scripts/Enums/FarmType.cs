@@ -1,0 +1,10 @@
+namespace TimeManagerEngine
+{
+    public enum FarmType
+    {
+        strawberry,
+        corn,
+        grapes,
+        pumpkin
+    };
+}

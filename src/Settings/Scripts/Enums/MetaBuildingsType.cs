@@ -1,0 +1,9 @@
+namespace TimeManagerEngine
+{
+    public enum MetaBuildingsType
+    {
+        EngineersBuilding,        
+        ResearchersBuilding,       
+        RoadMastersBuilding,   
+    };
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace TimeManagerEngine
+{
+    public class CopyrightText : MonoBehaviour
+    {
+        public tk2dTextMesh copyrightText;
+        public Text m_CopyrightText;
+
+        void Start()
+        {
+            if (copyrightText)
+            {
+                copyrightText.text = wqGlobalSingletonBehaviour<ProjectSettings>.I.copyright;
+                copyrightText.Commit();
+            }
+            else
+            {
+                m_CopyrightText = GetComponent<Text>();
+                if (m_CopyrightText)
+                {
+                    m_CopyrightText.text = wqGlobalSingletonBehaviour<ProjectSettings>.I.copyright;
+                }
+            }
+            
+        }
+    }
+}
