@@ -442,7 +442,7 @@ namespace TimeManagerEngine
 			}
 			else if (
 				(obj as Obstacle) != null &&
-				(obj as Obstacle).creator != ObjectType.Com_Undefined
+				(obj as Obstacle).creator != ObjectType.Obj_None
 				)
 			{
 				if ((obj as Obstacle).creator == ObjectType.Obj_Altar)

@@ -8,7 +8,7 @@ namespace TimeManagerEngine
 		protected override void Awake()
 		{
 			base.Awake();
-			if (BuildType.instance.type == BuildType.TYPE.FULL)
+			if (BuildType.instance.type == BuildType.BuildTypes.StandartEdition)
 			{
 				guideBtn.SetActive(false);
 			}

@@ -60,7 +60,7 @@ namespace TimeManagerEngine
 			{
 				tasks[i].gameObject.transform.parent.gameObject.SetActive(false);
 
-				if (wqLocalSingletonBehaviour<TaskManager>.Instance.taskType[i] != TaskType.None)
+				if (wqLocalSingletonBehaviour<TaskManager>.Instance.taskType[i] != TaskType.NONE)
 				{
 					tasks[i].text = "^c620F" + LocalizationManager.GetLocalizedString(GameConsts.TaskToString(wqLocalSingletonBehaviour<TaskManager>.Instance.taskType[i])) +
 					"^c00DF (" + wqLocalSingletonBehaviour<TaskManager>.Instance.taskAmount[i] + ")";

@@ -5,7 +5,10 @@ public class BuildType : MonoBehaviour
     public enum BuildTypes                                  // тип сборки, используется в Demo тесте
     {
         StandartEdition,                                    // обычная версия игры
-        VendorVersion                                       // demo
+        VendorVersion,                                      // demo
+        CollectEdition,
+        Loc,
+        UWP
     }
     public static BuildType instance;
     public BuildTypes type;

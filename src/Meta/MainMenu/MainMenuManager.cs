@@ -35,7 +35,7 @@ namespace TimeManagerEngine
 
 			if (Application.platform == RuntimePlatform.Android ||
 			    Application.platform == RuntimePlatform.IPhonePlayer ||
-			    BuildType.instance.type == BuildType.BuildPlatform.UWP)
+			    BuildType.instance.type == BuildType.BuildTypes.UWP)
 			{
 				creditsButton.SetActive (true);
 			}

@@ -43,7 +43,7 @@ namespace TimeManagerEngine
             suffix = "";
             if (!Player.I.HaveProfiles()) return;
             {
-                if (BuildType.instance.type == BUILD_TYPE.general)
+                if (BuildType.instance.type == BuildType.BuildTypes.StandartEdition)
                 {
                     if (Player.I.collectedAchievements.Contains(type))
                     {

@@ -88,7 +88,7 @@ namespace TimeManagerEngine
 
         private void EarnAchievement(AchievementType type)
         {
-            if(BuildType.instance.type == BuildType.Type.Loc && Player.I.collectedAchievements.Contains(type))
+            if(BuildType.instance.type == BuildType.BuildTypes.Loc && Player.I.collectedAchievements.Contains(type))
                 return;
             if (Player.I.achievements[(int) type] < 1)
             {
@@ -104,7 +104,7 @@ namespace TimeManagerEngine
         private void CheckAllTrophieEarned()
         {
             int collectedAchievementCount = 0;
-            if (BuildType.instance.type == BuildType.Type.Loc)
+            if (BuildType.instance.type == BuildType.BuildTypes.Loc)
                 collectedAchievementCount = Player.I.collectedAchievements.Length;
             
             print("ACH L  - " + Player.I.achievements.Length);

@@ -53,7 +53,7 @@ namespace TimeManagerEngine
             textGive.Commit();
 
             counter = 0;
-            for (i = 0; i < (int)ResourceType.kResCount; i++)
+            for (i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
             {
                 if (give[i] > 0)
                 {
@@ -75,14 +75,14 @@ namespace TimeManagerEngine
 
             resIndexes.Clear();
 
-            for (i = 0; i < (int)ResourceType.kResCount; i++)
+            for (i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
             {
                 if (need[i] > 0)
                 {
                     // NOTE: We are sorting the resources here 
-                    if (i == ((int)(ResourceType.kResAction)) ||
-                        i == ((int)ResourceType.kResStrength) ||
-                        i == ((int)ResourceType.kResWater))
+                    if (i == ((int)(ResourceType.Res_Worker)) ||
+                        i == ((int)ResourceType.Res_Fireman) ||
+                        i == ((int)ResourceType.Res_Wizard))
                     {
                         resIndexes.Insert(0, i);
                     }

@@ -441,7 +441,7 @@ namespace TimeManagerEngine
 			if (currentAction_passive == ActionType.Act_Obj_Build || 
 				(currentAction_passive == ActionType.Act_Obj_Upgrade) ||
 				(currentAction_passive == ActionType.Act_Obst_Remove &&
-				((ObjectType >= ObjectType.Obst_Stone01 && ObjectType <= ObjectType.Obst_Stone_6x3) ||
+				((ObjectType >= ObjectType.Obst_Stone01 && ObjectType <= ObjectType.Obst_Stone03) ||
 				(GameConsts.IsObst_Stone(ObjectType) || GameConsts.IsObst_Pit(ObjectType) || GameConsts.IsObst_Wood(ObjectType)))))
 			{
 				effectPos = transform.position;
@@ -471,7 +471,7 @@ namespace TimeManagerEngine
 
 			if (currentAction_passive == ActionType.Act_Obj_Build || 
 				(currentAction_passive == ActionType.Act_Obst_Remove &&
-				((ObjectType >= ObjectType.Obst_Stone01 && ObjectType <= ObjectType.Obst_Stone_6x3) ||
+				((ObjectType >= ObjectType.Obst_Stone01 && ObjectType <= ObjectType.Obst_Stone03) ||
 				(GameConsts.IsObst_Stone(ObjectType) || GameConsts.IsObst_Pit(ObjectType) || GameConsts.IsObst_Wood(ObjectType)))))
 			{
 				EffectManager.I.CreateEffect(EffectType.kEffect_BuildingEnd, effectPos, null, true);

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace TimeManagerEngine
 {
 	public class PathesUtility : wqLocalSingletonBehaviour<PathesUtility>

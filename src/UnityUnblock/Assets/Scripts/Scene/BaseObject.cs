@@ -397,7 +397,7 @@ namespace TimeManagerEngine
 
 		public void UpdateSprite()
 		{
-			if (objectType == ObjectType.Null)
+			if (objectType == ObjectType.Obj_None)
 			{
 				GetComponent<Renderer>().enabled = false;
 				return;
@@ -669,7 +669,7 @@ namespace TimeManagerEngine
 			
 			if (GameConsts.IsFarm(objType))
 			{
-				FarmType farmType = (FarmType)(objType - ObjectType.Res_Farm00);
+				FarmType farmType = (FarmType)(objType - ObjectType.Obj_Farm01);
 				return "farm_" + farmType;
 			}
             

@@ -27,7 +27,7 @@ namespace DDay.Localization
 
             if (Application.isPlaying)
             {
-                if (BuildType.instance.type != BuildTypes.CollectEdition)
+                if (BuildType.instance.type != BuildType.BuildTypes.CollectEdition)
                 {
                     fileName = standartEditionLogo;
                 }

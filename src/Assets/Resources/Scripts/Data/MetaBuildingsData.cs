@@ -1,0 +1,11 @@
+using System;
+
+namespace TimeManagerEngine
+{
+	[Serializable]
+	public class MetaBuildingsData
+	{
+		public int[] CoinsFromLevel;
+		public int[] RoadMastersBuilding;
+	}
+}

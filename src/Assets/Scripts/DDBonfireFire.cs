@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+    public class DDBonfireFire : MonoBehaviour
+    {
+        public void Init()
+        {
+        }
+    }
+}

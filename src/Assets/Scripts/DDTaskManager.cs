@@ -1,0 +1,9 @@
+namespace TimeManagerEngine
+{
+    public static class DDTaskManager
+    {
+        public static void AddToList(ObjectType objectType, int amount)
+        {
+        }
+    }
+}

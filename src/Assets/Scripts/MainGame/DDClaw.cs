@@ -1,0 +1,8 @@
+using TimeManagerEngine;
+
+namespace DDay
+{
+	public class DDClaw : BaseMoveableObject
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace TimeManagerEngine
+{
+	public class Fireman : Unit
+	{
+		public void OnEnemyUnitReached(EnemyUnit enemy)
+		{
+		}
+	}
+}

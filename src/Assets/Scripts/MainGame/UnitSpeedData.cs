@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace TimeManagerEngine
+{
+	[Serializable]
+	public class UnitSpeedData
+	{
+		public List<UnitSpeedStructure> SpeedStructure = new List<UnitSpeedStructure>();
+	}
+}

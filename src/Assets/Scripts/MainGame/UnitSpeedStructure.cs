@@ -1,0 +1,11 @@
+using System;
+
+namespace TimeManagerEngine
+{
+	[Serializable]
+	public class UnitSpeedStructure
+	{
+		public ResourceType UnitId;
+		public float UnitSpeed;
+	}
+}

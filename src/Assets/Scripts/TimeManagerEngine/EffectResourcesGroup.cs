@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+    public class EffectResourcesGroup : MonoBehaviour
+    {
+        public void Play(ResourcesAmount resources, Vector3 position, EffectType effectType)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace TimeManagerEngine
+{
+    public class HexGrid : wqLocalSingletonBehaviour<HexGrid>
+    {
+        public void LoadData(List<LDGridCell> cells)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace DDay
+{
+    public class DDBonfireClouds : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+    public class TutorialImplementation : MonoBehaviour
+    {
+        public virtual void LaunchEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class MetaBuildingPanel : MonoBehaviour
+	{
+		public static int NewCoins;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class DeadTree : BaseMapObject
+	{
+		[HideInInspector]
+		public bool isRestored;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class Farm : BaseBuilding
+	{
+		[HideInInspector]
+		public bool isDestroyed;
+	}
+}

@@ -1,0 +1,13 @@
+namespace TimeManagerEngine
+{
+	public class Hall : BaseBuilding
+	{
+		public void ShowInfoPanel()
+		{
+		}
+
+		public void HideInfoPanel()
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class MagicTree : BaseMapObject
+	{
+		[HideInInspector]
+		public bool isRestore;
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class Obstacle : BaseMapObject
+	{
+		public Renderer renderer_pathBlocker;
+
+		[HideInInspector]
+		public ObjectType creator;
+
+		public bool IsOpened { get; private set; }
+
+		public void FernOpened()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class Sleepyhead : BaseMapObject
+	{
+		public Renderer renderer_pathBlocker;
+	}
+}

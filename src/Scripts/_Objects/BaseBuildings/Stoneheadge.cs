@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class Stoneheadge : BaseMapObject
+	{
+		[HideInInspector]
+		public bool isRestore;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class Tower : BaseMapObject
+	{
+		[HideInInspector]
+		public bool isRestore;
+	}
+}

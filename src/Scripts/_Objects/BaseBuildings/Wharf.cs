@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+	public class Wharf : BaseMapObject
+	{
+		[HideInInspector]
+		public bool isRestore;
+	}
+}

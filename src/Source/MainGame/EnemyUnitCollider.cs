@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace TimeManagerEngine
+{
+    public class EnemyUnitCollider : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,31 @@
+// Stand-in for Unity's UnityEvent (Unity is not here): keeps its listeners and calls them in order.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public class UnityEvent : UnityEventBase
+    {
+        private readonly List<UnityAction> m_Listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call)
+        {
+            m_Listeners.Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            m_Listeners.Remove(call);
+        }
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in m_Listeners.ToArray())
+            {
+                if (call != null)
+                {
+                    call();
+                }
+            }
+        }
+    }
+}
