@@ -1,9 +1,10 @@
-// Stand-in for Unity's AudioSource (Unity is not here): keeps clip, volume and play state; a played sound ends by the next frame.
+// Stand-in for Unity's AudioSource (Unity is not here): keeps clip, volume and play state; a played clip ends after its length, or by the next frame.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
     {
         private int m_PlayFrame = -1;
+        private float m_PlayTime;
         private bool m_Paused;
 
         public AudioClip clip;
@@ -11,18 +12,19 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return !m_Paused && PlayClock.IsCurrent(m_PlayFrame); }
+            get { return !m_Paused && m_PlayFrame >= 0 && (PlayClock.IsCurrent(m_PlayFrame) || (clip != null && Time.time < m_PlayTime + clip.length)); }
         }
 
         public void Play()
         {
             m_Paused = false;
             m_PlayFrame = PlayClock.Frame;
+            m_PlayTime = Time.time;
         }
 
         public void Pause()
         {
-            if (PlayClock.IsCurrent(m_PlayFrame))
+            if (isPlaying)
             {
                 m_Paused = true;
             }
