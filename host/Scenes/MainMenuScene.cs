@@ -42,7 +42,9 @@ namespace Host
             GameObject exit = Kit.Button(bottomPanel, "ExitButton", menu, "OnButtonQuit_Click").gameObject;
             GameObject credits = Kit.Button(bottomPanel, "CreditsButton", menu, "OnButtonCredits_Clicked").gameObject;
             credits.SetActive(false);
-            GameObject trophies = Kit.Node(bottomPanel, "TrophyButton");
+            GameObject trophies = Kit.Button(bottomPanel, "TrophyButton", menu, "OpenAchievementsPanel").gameObject;
+            Kit.Button(bottomPanel, "SettingsButton", menu, "OpenSettingsPanel");
+            Kit.Button(bottomPanel, "ExtrasButton", () => menu.windowManager.ShowWnd("ExtrasPanel", true, false, true));
 
             Kit.Set(menu, "shadowScene", Kit.Sprite(root, "Shadow", "shadow", false));
             Kit.Set(menu, "exitButton", exit);
@@ -51,12 +53,15 @@ namespace Host
             Kit.Set(menu, "profilesButton", profiles);
             Kit.Set(menu, "gameNameText", gameName);
             Kit.Set(menu, "creditsButton", credits);
-            menu.m_ShowCreditsEvent = new UnityEngine.Events.UnityEvent();
 
             wqWindowManager windows = Kit.Node<wqWindowManager>(root, "Windows");
             menu.windowManager = windows;
             windows.gameObject.AddComponent<wqSingleWindowManager>().wndManager = windows;
             BuildProfileWindows(windows);
+            MenuWindows.AddSettings(windows);
+            MenuWindows.AddAchievements(windows);
+            MenuWindows.AddExtras(windows);
+            menu.m_ShowCreditsEvent = Kit.Event(() => windows.ChangeWndTo("CreditsPanel"));
         }
 
         public static void BuildProfileWindows(wqWindowManager windows)

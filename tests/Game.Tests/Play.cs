@@ -64,5 +64,14 @@ namespace Game.Tests
             Do("type MainMenu/Windows/NewPlayerPanel/NameInput " + name, "click MainMenu/Windows/NewPlayerPanel/OK");
             return save;
         }
+
+        public static void StartLevel(int level)
+        {
+            TimeManagerEngine.Player.I.CurrentLevel = level;
+            TimeManagerEngine.Player.I.NextScene = "Game_temp";
+            Application.LoadLevel("Loader");
+            Engine.Frame();
+            Start.RunUntilLoaded();
+        }
     }
 }

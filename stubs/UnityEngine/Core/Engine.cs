@@ -1086,6 +1086,10 @@ namespace UnityEngine
             {
                 return map.TryGetValue(value, out mapped) ? mapped : value;
             }
+            if (value is Events.UnityEventBase)
+            {
+                return ((Events.UnityEventBase)value).Copy();
+            }
             Array array = value as Array;
             if (array != null)
             {
@@ -1111,7 +1115,21 @@ namespace UnityEngine
                 }
                 return list;
             }
+            if (type.IsClass && type.IsSerializable && !(value is Delegate) && (type.Namespace == null || !type.Namespace.StartsWith("System")))
+            {
+                object copy = s_MemberwiseClone.Invoke(value, null);
+                for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(DeclaredInstance))
+                    {
+                        f.SetValue(copy, Remap(f.GetValue(value), map));
+                    }
+                }
+                return copy;
+            }
             return value;
         }
+
+        private static readonly MethodInfo s_MemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
     }
 }

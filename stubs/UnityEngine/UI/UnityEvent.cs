@@ -5,7 +5,7 @@ namespace UnityEngine.Events
 {
     public class UnityEvent : UnityEventBase
     {
-        private readonly List<UnityAction> m_Listeners = new List<UnityAction>();
+        private List<UnityAction> m_Listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call)
         {
@@ -15,6 +15,13 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call)
         {
             m_Listeners.Remove(call);
+        }
+
+        internal override UnityEventBase Copy()
+        {
+            UnityEvent copy = (UnityEvent)MemberwiseClone();
+            copy.m_Listeners = new List<UnityAction>(m_Listeners);
+            return copy;
         }
 
         public void Invoke()

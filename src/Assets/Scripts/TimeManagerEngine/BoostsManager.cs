@@ -37,6 +37,14 @@ namespace TimeManagerEngine
 
         public void LoadData(string availableBoosts)
         {
+            string[] available = availableBoosts.Split(',');
+            boosts.Clear();
+            foreach (BoostType boostType in Enum.GetValues(typeof(BoostType)))
+            {
+                Boost boost = new Boost();
+                boost.isAvailable = Array.IndexOf(available, boostType.ToString()) >= 0;
+                boosts[boostType] = boost;
+            }
         }
 
         public void UseBoost(BoostType boostType)

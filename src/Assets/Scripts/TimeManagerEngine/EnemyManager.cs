@@ -27,8 +27,23 @@ namespace TimeManagerEngine
 
         public event Action gremlinAchievement;
 
+        public List<EnemyInfo> enemies = new List<EnemyInfo>();
+
         public void LoadData(List<LDEnemyInfo> enemies)
         {
+            foreach (LDEnemyInfo data in enemies)
+            {
+                EnemyInfo enemy = new EnemyInfo();
+                foreach (LDEnemyPathPoint pointData in data.path.points)
+                {
+                    EnemyPathPoint point = new EnemyPathPoint();
+                    point.point = PathGraph.I.GetPoint(pointData.globalPathPoint_id);
+                    point.delay = pointData.delay;
+                    point.isOneShot = pointData.isOneShot;
+                    enemy.path.points.Add(point);
+                }
+                this.enemies.Add(enemy);
+            }
         }
 
         public void HandleEnemyDestroyed(BaseObject enemy, bool byFireman)
@@ -37,6 +52,7 @@ namespace TimeManagerEngine
 
         public void ClearAll()
         {
+            enemies.Clear();
         }
     }
 }

@@ -9,6 +9,24 @@ namespace TimeManagerEngine
 
         public void OnLevelStart()
         {
+            ResourcesAmount workers = new ResourcesAmount();
+            foreach (BaseObject obj in ObjectsManager.I.objectsList)
+            {
+                House house = obj as House;
+                if (house != null)
+                {
+                    workers[house.workerType] += house.workers.Count;
+                }
+            }
+            Player.I.AddResources(workers);
+        }
+
+        public void HandleObjectCreated(BaseObject obj)
+        {
+            if (event_afterObjectCreated != null)
+            {
+                event_afterObjectCreated(obj);
+            }
         }
 
         public void SelectObject(BaseObject obj)

@@ -8,17 +8,64 @@ namespace TimeManagerEngine
         public List<BaseObject> objectsList = new List<BaseObject>();
         public List<Vector3> taskObjectPoints = new List<Vector3>();
 
+        public List<GameObject> prefabs = new List<GameObject>();
+
         public List<string> GetUniqPrefabList(List<LDObject> objects)
         {
-            return new List<string>();
+            List<string> result = new List<string>();
+            foreach (LDObject data in objects)
+            {
+                string prefabName = GetPrefabName(data.type);
+                if (!result.Contains(prefabName))
+                {
+                    result.Add(prefabName);
+                }
+            }
+            return result;
         }
 
         public void LoadData(List<LDObject> objects)
         {
+            foreach (LDObject data in objects)
+            {
+                string prefabName = GetPrefabName(data.type);
+                GameObject prefab = prefabs.Find(a => a.name == prefabName);
+                BaseObject obj = Instantiate(prefab, transform).GetComponent<BaseObject>();
+                obj.name = prefabName + "_" + data.id;
+                obj.ObjectID = data.id;
+                obj.additionalInfo_1 = data.additionalInfo_1;
+                obj.additionalInfo_2 = data.additionalInfo_2;
+                obj.additionalInfo_3 = data.additionalInfo_3;
+                obj.OrderInLayer = data.LayerOrder;
+                if (data.spawnPoint != null)
+                {
+                    obj.spawnPoint = new Vector3(data.spawnPoint.x, data.spawnPoint.y, data.spawnPoint.z);
+                }
+                obj.transform.position = new Vector3(data.pos_x, data.pos_y, 0);
+                obj.ObjectPathPoint = PathGraph.I.GetPoint(data.object_pointId);
+
+                obj.Init((ObjectType)GameConsts.UpdateObjType(data.type));
+                objectsList.Add(obj);
+                GameLogicManager.I.HandleObjectCreated(obj);
+            }
         }
 
         public void ClearAll()
         {
+            foreach (BaseObject obj in objectsList)
+            {
+                if (obj != null)
+                {
+                    Destroy(obj.gameObject);
+                }
+            }
+            objectsList.Clear();
+            taskObjectPoints.Clear();
+        }
+
+        private string GetPrefabName(int type)
+        {
+            return ((ObjectType)GameConsts.UpdateObjType(type)).ToString();
         }
 
         public Dictionary<PathInfo, House> GetPathesToPerformAction(BaseObject target, List<ResourceType> workersTypes, bool findBlocked = false)

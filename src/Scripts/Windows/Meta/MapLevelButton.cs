@@ -119,6 +119,7 @@ namespace TimeManagerEngine{
 					}
 
 					flag.SetActive (true);
+					starsGroup.SetActive (true);
 					
 					if(currentPlayer.levelStars[levelNum-1] < 0){
 						starsGroup.SetActive (false);

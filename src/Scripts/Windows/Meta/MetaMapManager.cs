@@ -12,6 +12,27 @@ namespace TimeManagerEngine
 
 		public void UpdateButtons()
 		{
+			if (OnMapButtonUpdate != null)
+			{
+				OnMapButtonUpdate();
+			}
+		}
+
+		public void OnButtonPlay_Clicked()
+		{
+			if (Player.I.levelUnlock[Player.I.CurrentLevel - 1] == 0 && !Player.I.isGameBought)
+			{
+				windowManager.ShowWnd("LockMessagePanel", true, false, true);
+				return;
+			}
+			Player.I.NextScene = "Game_temp";
+			Application.LoadLevel("Loader");
+		}
+
+		public void OnButtonBack_Clicked()
+		{
+			Player.I.NextScene = "MainMenu";
+			Application.LoadLevel("Loader");
 		}
 	}
 }

@@ -50,6 +50,7 @@ namespace TimeManagerEngine
                 systemCursorToggle.IsOn = systemCursorCachedValue;
             }
 
+            higthComplexityToggle.IsOn = Player.Instance.HigthComplexity;
             soundVolumeCachedValue = Player.Instance.SoundVolume;
             musicVolumeCachedValue = Player.Instance.MusicVolume;
 
@@ -81,6 +82,7 @@ namespace TimeManagerEngine
                 SceneManager.GetActiveScene().name == "MainMenu")
             {
                 hideElement.gameObject.SetActive(true);
+                Player.Instance.Fullscreen = fullscreenToggleButton.IsOn;
             }
 
             if (SceneManager.GetActiveScene().name == "Game_temp")
