@@ -24,6 +24,7 @@ namespace Host
 
             GameGUIManager gui = BuildGui();
             BuildWindows(gui.windowManager);
+            PauseWindows.Add(gui.windowManager);
 
             GameObject managers = Kit.Node(null, "Managers");
             Kit.Node<LevelDataManager>(managers, "LevelDataManager");
@@ -34,7 +35,7 @@ namespace Host
             Kit.Node<EnemyManager>(managers, "EnemyManager");
             Kit.Node<BoostsManager>(managers, "BoostsManager");
             Kit.Node<GameLogicManager>(managers, "GameLogicManager");
-            Kit.Node<EffectManager>(managers, "EffectManager");
+            Kit.Node<EffectManager>(managers, "EffectManager").prefabs = Prefabs.Effects();
             Kit.Node<ScheduleHelper>(managers, "ScheduleHelper");
             Kit.Node<TutorialsManager>(managers, "TutorialsManager");
             Kit.Node<PathesUtility>(managers, "PathesUtility");
@@ -73,6 +74,34 @@ namespace Host
             StartMessage message = Kit.Window<StartMessage>(windows, "StartMessage");
             Kit.Label(message.gameObject, "Text", "game_txt_start_message");
             Kit.Label(Kit.Button(message.gameObject, "OK", message, "OnButtonOk_Click").gameObject, "Label", "btn_ok");
+
+            BuildFinishPanel(windows);
+        }
+
+        static void BuildFinishPanel(wqWindowManager windows)
+        {
+            FinishPanel finish = Kit.Window<FinishPanel>(windows, "FinishPanel");
+            finish.textTitle = Kit.Label(finish.gameObject, "Title", "finish_txt_title").gameObject;
+            finish.textTitleLose = Kit.Label(finish.gameObject, "TitleLose", "finish_txt_title_lose").gameObject;
+            finish.stars = new GameObject[3];
+            for (int i = 0; i < finish.stars.Length; i++)
+            {
+                finish.stars[i] = Kit.Sprite(finish.gameObject, "Star" + (i + 1), "star", false).gameObject;
+            }
+            finish.trophiesGroup = Kit.Node(finish.gameObject, "Trophies");
+            tk2dSpriteCollectionData trophiesAtlas = Kit.Node<tk2dSpriteCollectionData>(finish.trophiesGroup, "TrophiesAtlas");
+            finish.trophies = new AchievementElement[3];
+            for (int i = 0; i < finish.trophies.Length; i++)
+            {
+                AchievementElement trophy = Kit.Node<AchievementElement>(finish.trophiesGroup, "Trophy" + (i + 1));
+                trophy.transform.localPosition = new Vector3(160 * (i - 1), 0, 0);
+                trophy.trophieAtlas = trophiesAtlas;
+                trophy.trophieSprite = trophy.gameObject.AddComponent<tk2dSprite>();
+                finish.trophies[i] = trophy;
+            }
+            finish.buttonContinue = Kit.Button(finish.gameObject, "Continue", finish, "OnButtonContinue_Click").gameObject;
+            Kit.Label(finish.buttonContinue, "Label", "finish_btn_continue");
+            Kit.Label(Kit.Button(finish.gameObject, "Restart", finish, "OnButtonRestart_Click").gameObject, "Label", "finish_btn_restart");
         }
 
         static GameGUIManager BuildGui()
@@ -123,7 +152,12 @@ namespace Host
             Kit.Set(gui, "timerPanelAnim", timer.gameObject.AddComponent<Animation>());
 
             BoostsPanel boosts = Kit.Node<BoostsPanel>(hud, "BoostsPanel", false);
-            Kit.Set(boosts, "boostItems", new List<UIBoostItem>());
+            List<UIBoostItem> boostItems = new List<UIBoostItem>();
+            foreach (BoostsManager.BoostType type in Enum.GetValues(typeof(BoostsManager.BoostType)))
+            {
+                boostItems.Add(BoostItem(boosts.gameObject, type));
+            }
+            Kit.Set(boosts, "boostItems", boostItems);
             Kit.Set(gui, "boostsPanelAnim", boosts.gameObject.AddComponent<Animation>());
 
             GameObject bottom = Kit.Node(hud, "BottomPanel");
@@ -143,6 +177,7 @@ namespace Host
 
             GameObject left = Kit.Node(hud, "LeftButtonsPanel");
             Kit.Set(gui, "leftButtonsPanelAnim", left.AddComponent<Animation>());
+            Kit.Button(left, "PauseButton", gui.OpenPausePanel);
             tk2dUIItem tutorialButton = Kit.Button(left, "TutorialButton", gui, "OnChangeTutorialEnabledButton_clicked");
             Kit.Set(gui, "changeTutorialEnabledButton", tutorialButton.gameObject);
             Kit.Set(gui, "changeTutorialEnabledLabel", Kit.Text(tutorialButton.gameObject, "Label"));
@@ -240,6 +275,22 @@ namespace Host
             trophy.trophieAtlas = Kit.Node<tk2dSpriteCollectionData>(achievements.panel.gameObject, "TrophiesAtlas");
             trophy.trophieSprite = trophy.gameObject.AddComponent<tk2dSprite>();
             achievements.panel.trophieIcon = trophy;
+        }
+
+        static UIBoostItem BoostItem(GameObject panel, BoostsManager.BoostType type)
+        {
+            string name = "boost_" + type.ToString().ToLower();
+            tk2dUIItem button = Kit.Button(panel, type.ToString(), null, name);
+            UIBoostItem item = button.gameObject.AddComponent<UIBoostItem>();
+            button.OnClick += () => Kit.Call(item, "OnClick");
+            item.boostType = type;
+            item.sprite_background = Kit.Sprite(item.gameObject, "Background", name + "_back");
+            item.sprite_foreground = Kit.Node<tk2dFilledSprite>(item.gameObject, "Foreground");
+            item.sprite_foreground.SetSprite(name + "_fill");
+            item.sprite_active = Kit.Sprite(item.gameObject, "Active", name + "_active", false);
+            item.workTimeProgressBar = Kit.Node<tk2dUIProgressBar>(item.gameObject, "WorkTime", false);
+            item.sprite_coolDownLine = Kit.Sprite(item.gameObject, "CoolDownLine", "boost_cooldown_line", false);
+            return item;
         }
 
         static GameIconView Icon(GameObject parent, string name, tk2dSpriteCollectionData atlas)

@@ -19,6 +19,7 @@ namespace Host
             House house = MapObject<House>(ObjectType.Obj_House01, "house01", atlas, 1);
             house.workerType = ResourceType.Res_Worker;
             house.workers.Add(Worker(house.gameObject, "Worker1"));
+            UpgradeIcon(house);
             prefabs.Add(Asset(house.gameObject));
 
             foreach (ObjectType type in new[] { ObjectType.Res_Food, ObjectType.Res_Wood, ObjectType.Res_Stone })
@@ -46,6 +47,31 @@ namespace Host
             place.gameObject.AddComponent<HighlightAnimation>().HighlightSprite = Kit.Sprite(place.gameObject, "Highlight", "building_place_highlight");
             prefabs.Add(Asset(place.gameObject));
 
+            foreach (ObjectType type in new[] { ObjectType.Obj_Sawmill01, ObjectType.Obj_Mill01, ObjectType.Obj_Mill02 })
+            {
+                ProductionBuilding building = MapObject<ProductionBuilding>(type, type.ToString().Substring("Obj_".Length).ToLower(), atlas, 1);
+                building.spawnPoint = new Vector3(60, -40, 0);
+                UpgradeIcon(building);
+                prefabs.Add(Asset(building.gameObject));
+            }
+
+            return prefabs;
+        }
+
+        public static List<EffectBase> Effects()
+        {
+            List<EffectBase> prefabs = new List<EffectBase>();
+            foreach (EffectType type in System.Enum.GetValues(typeof(EffectType)))
+            {
+                EffectBase effect = Kit.Node<EffectBase>(null, type.ToString());
+                effect.type = type;
+                effect.duration = type == EffectType.kEffect_BuildingLoop ? 0 : 1;
+                if (type == EffectType.kEffect_ResourceGroup)
+                {
+                    effect.gameObject.AddComponent<EffectResourcesGroup>();
+                }
+                prefabs.Add(Asset(effect));
+            }
             return prefabs;
         }
 
@@ -108,12 +134,22 @@ namespace Host
             return obj;
         }
 
+        static void UpgradeIcon(BaseBuilding building)
+        {
+            Kit.Set(building.gameObject.AddComponent<UpgradeableBuilding>(), "upgradeableIcon", Kit.Sprite(building.gameObject, "UpgradeIcon", ""));
+        }
+
         static Worker Worker(GameObject house, string name)
         {
             Worker worker = Kit.Node<Worker>(house, name, false);
             worker.unitType = ResourceType.Res_Worker;
             worker.modelTransfrom = Kit.Node(worker.gameObject, "Model").transform;
             worker.animator = worker.modelTransfrom.gameObject.AddComponent<Animator>();
+            worker.modelTransfrom.gameObject.AddComponent<WorkerAnimationEvents>().target = worker;
+            worker.animator.AddClipEvent("Take", "Spawn_TakeEffect");
+            worker.animator.AddClipEvent("Pick", "Spawn_PickEffect");
+            worker.animator.AddClipEvent("Axe", "Spawn_AxeEffect");
+            worker.animator.AddClipEvent("Hummer", "Spawn_HummerEffect");
             worker.modelShadow = Kit.Sprite(worker.gameObject, "Shadow", "worker_shadow").gameObject;
             return worker;
         }

@@ -1,5 +1,7 @@
-// Stand-in for Unity's Animator (Unity is not here): keeps the state played, the last trigger and the bools; a played state ends by the next frame.
+// Stand-in for Unity's Animator (Unity is not here): keeps the state played, the last trigger and the bools; a played state ends by the next frame,
+// raising then the animation events registered for its clip on the scripts of its GameObject, as the clip's events would.
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text;
 
 namespace UnityEngine
@@ -9,7 +11,9 @@ namespace UnityEngine
         private const string BaseLayerPrefix = "Base Layer.";
 
         private Dictionary<int, string> m_StateNames = new Dictionary<int, string>();
+        private Dictionary<string, string[]> m_ClipEvents = new Dictionary<string, string[]>();
         private int m_PlayFrame = -1;
+        private bool m_EventsPending;
         private float m_StartTime;
 
         public float speed = 1f;
@@ -49,6 +53,14 @@ namespace UnityEngine
             Enter(stateNameHash, normalizedTime);
         }
 
+        public void AddClipEvent(string stateName, string functionName)
+        {
+            string[] known;
+            List<string> functions = new List<string>(m_ClipEvents.TryGetValue(stateName, out known) ? known : new string[0]);
+            functions.Add(functionName);
+            m_ClipEvents = new Dictionary<string, string[]>(m_ClipEvents) { [stateName] = functions.ToArray() };
+        }
+
         public void SetBool(string name, bool value)
         {
             bools = new Dictionary<string, bool>(bools) { [name] = value };
@@ -72,6 +84,32 @@ namespace UnityEngine
             currentStateName = m_StateNames.TryGetValue(hash, out known) ? known : null;
             m_StartTime = normalizedTime;
             m_PlayFrame = PlayClock.Frame;
+            m_EventsPending = true;
+        }
+
+        private void Update()
+        {
+            string[] functions;
+            if (!m_EventsPending || PlayClock.IsCurrent(m_PlayFrame))
+            {
+                return;
+            }
+            m_EventsPending = false;
+            if (currentStateName == null || !m_ClipEvents.TryGetValue(currentStateName, out functions))
+            {
+                return;
+            }
+            foreach (string function in functions)
+            {
+                foreach (MonoBehaviour script in GetComponents<MonoBehaviour>())
+                {
+                    MethodInfo method = script.GetType().GetMethod(function, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+                    if (method != null)
+                    {
+                        method.Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
+                    }
+                }
+            }
         }
     }
 }

@@ -50,7 +50,8 @@ namespace TimeManagerEngine
             if (Player.I != null)
             {
                 Player.I.event_resourcesAmountChanged -= UpdateIcon;
-                BoostsManager.I.event_boostUsed -= UpdateIcon;
+                if (BoostsManager.Inited)
+                    BoostsManager.I.event_boostUsed -= UpdateIcon;
             }
         }
 

@@ -20,6 +20,17 @@ namespace TimeManagerEngine
 
 		public void StartRunToWorkObject(BaseObject obj)
 		{
+			target = obj;
+			workPoint = obj.GetClosestFreeWorkPoint(transform.position, unitType);
+			workPoint.CurrentWorker = this;
+
+			curPath = GetPathToObject(obj);
+			PathPoint point = new PathPoint();
+			point.PointID = -1;
+			point.PointPosition = workPoint.visualPoint.position;
+			curPath.Add(point);
+
+			StartRunToObject(OnWorkObjectReached, curPath, obj);
 		}
 
 		protected virtual void OnWorkObjectReached()
@@ -28,6 +39,7 @@ namespace TimeManagerEngine
 
 		protected void HandleGameTimeScaleChanged(float scale)
 		{
+			animator.speed = GetAnimationSpeed(animator.GetCurrentAnimatorStateInfo(0)) * scale;
 		}
 	}
 }

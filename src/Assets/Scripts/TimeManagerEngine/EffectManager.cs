@@ -1,21 +1,43 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace TimeManagerEngine
 {
     public class EffectManager : wqLocalSingletonBehaviour<EffectManager>
     {
+        public List<EffectBase> prefabs = new List<EffectBase>();
+
         public EffectBase CreateEffect(EffectType type, bool autoPlay)
         {
-            return null;
+            return CreateEffect(type, transform.position, null, autoPlay);
         }
 
         public EffectBase CreateEffect(EffectType type, Vector3 position, Transform parent, bool autoPlay)
         {
-            return null;
+            EffectBase prefab = prefabs.Find(a => a.type == type);
+            if (prefab == null)
+            {
+                return null;
+            }
+
+            EffectBase effect = Instantiate(prefab, parent != null ? parent : transform);
+            effect.transform.position = position;
+            if (autoPlay)
+            {
+                effect.Play();
+            }
+            return effect;
         }
 
         public bool CanFinishLevel()
         {
+            foreach (EffectResourcesGroup group in GetComponentsInChildren<EffectResourcesGroup>())
+            {
+                if (group.GetComponent<EffectBase>().IsPlaying)
+                {
+                    return false;
+                }
+            }
             return true;
         }
     }

@@ -22,6 +22,11 @@ namespace TimeManagerEngine
             return GetResources(objType, action + "_reward");
         }
 
+        public ResourcesAmount GetCost(ObjectType objType, ActionType action)
+        {
+            return GetResources(objType, action.ToString());
+        }
+
         public ResourcesAmount GetAltarReward(ObjectType objType)
         {
             return new ResourcesAmount();

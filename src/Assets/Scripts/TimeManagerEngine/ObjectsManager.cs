@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace TimeManagerEngine
@@ -68,17 +69,63 @@ namespace TimeManagerEngine
             return ((ObjectType)GameConsts.UpdateObjType(type)).ToString();
         }
 
+        public BaseObject CreateObject(ObjectType type, BaseObject origin, Vector3 position)
+        {
+            GameObject prefab = prefabs.Find(a => a.name == type.ToString());
+            BaseObject obj = Instantiate(prefab, transform).GetComponent<BaseObject>();
+            obj.ObjectID = objectsList.Max(a => a.ObjectID) + 1;
+            obj.name = type + "_" + obj.ObjectID;
+            obj.OrderInLayer = origin.OrderInLayer;
+            obj.transform.position = position;
+            obj.ObjectPathPoint = origin.ObjectPathPoint;
+
+            obj.Init(type);
+            objectsList.Add(obj);
+            GameLogicManager.I.HandleObjectCreated(obj);
+            return obj;
+        }
+
         public Dictionary<PathInfo, House> GetPathesToPerformAction(BaseObject target, List<ResourceType> workersTypes, bool findBlocked = false)
         {
-            return new Dictionary<PathInfo, House>();
+            Dictionary<PathInfo, House> result = new Dictionary<PathInfo, House>();
+            foreach (BaseObject obj in objectsList)
+            {
+                House house = obj as House;
+                if (house != null && workersTypes.Contains(house.workerType))
+                {
+                    PathInfo path = PathGraph.I.CalculatePath(house.ObjectPathPoint, target.ObjectPathPoint, findBlocked);
+                    if (path.Count > 0)
+                    {
+                        result.Add(path, house);
+                    }
+                }
+            }
+            return result;
         }
 
         public void HandleWorkStarted(BaseMapObject obj, ActionType action)
         {
+            obj.uiItem.enabled = false;
         }
 
         public void HandleWorkFinished(BaseMapObject obj, ActionType action)
         {
+            ResourcesAmount reward = GameLogicManager.I.GetReward(action, obj);
+            ObjectType doneType = obj.ObjectType;
+
+            if (action == ActionType.Act_Obj_Build || action == ActionType.Act_Obj_Upgrade)
+            {
+                doneType = CreateObject(GameLogicManager.I.GetBuildType(action, obj), obj, obj.transform.position).ObjectType;
+            }
+
+            if (obj.DeInit(true))
+            {
+                GameLogicManager.I.HandleObjectDestroyed(obj);
+                objectsList.Remove(obj);
+            }
+
+            Player.I.AddResources(reward, obj);
+            TaskManager.I.HandleWorkFinished(doneType, reward);
         }
 
         public void AddEnemy(EnemyUnit enemy)

@@ -1,10 +1,14 @@
+using System;
+
 namespace TimeManagerEngine
 {
     public class TutorialsManager : wqLocalSingletonBehaviour<TutorialsManager>
     {
+        private static readonly int[] levelsWithImplementation = { 12, 21, 34 };
+
         public bool HasImplementationForLevel(int level)
         {
-            return false;
+            return Array.IndexOf(levelsWithImplementation, level) >= 0;
         }
     }
 }

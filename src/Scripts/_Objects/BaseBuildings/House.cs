@@ -7,11 +7,18 @@ namespace TimeManagerEngine
 		public ResourceType workerType;
 		public List<Worker> workers = new List<Worker>();
 
-		public bool haveFreeWorkers { get { return false; } }
+		public bool haveFreeWorkers { get { return workers.Exists(a => !a.gameObject.activeSelf); } }
 
 		public Unit SendWorker(BaseObject target, ActionType action)
 		{
-			return null;
+			Worker worker = workers.Find(a => !a.gameObject.activeSelf);
+			worker.house = this;
+			worker.currentAction = action;
+			worker.transform.position = transform.position + spawnPoint + BaseMoveableObject.WorkersLayer;
+			worker.ObjectPathPoint = ObjectPathPoint;
+			worker.gameObject.SetActive(true);
+			worker.StartRunToWorkObject(target);
+			return worker;
 		}
 	}
 }
