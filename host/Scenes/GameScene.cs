@@ -32,12 +32,12 @@ namespace Host
             Kit.Node<TaskManager>(managers, "TaskManager");
             Kit.Node<PathGraph>(managers, "PathGraph");
             Kit.Node<ObjectsDataManager>(managers, "ObjectsDataManager");
-            Kit.Node<EnemyManager>(managers, "EnemyManager");
+            Kit.Node<EnemyManager>(managers, "EnemyManager").prefabs = Prefabs.Enemies();
             Kit.Node<BoostsManager>(managers, "BoostsManager");
             Kit.Node<GameLogicManager>(managers, "GameLogicManager");
             Kit.Node<EffectManager>(managers, "EffectManager").prefabs = Prefabs.Effects();
             Kit.Node<ScheduleHelper>(managers, "ScheduleHelper");
-            Kit.Node<TutorialsManager>(managers, "TutorialsManager");
+            BuildTutorials(Kit.Node<TutorialsManager>(managers, "TutorialsManager"));
             Kit.Node<PathesUtility>(managers, "PathesUtility");
             Kit.Node<PathesHighlighter>(managers, "PathesHighlighter").prefab_PathPoint = Prefabs.Sprite("path_point");
             ActionsQueueManager actions = Kit.Node<ActionsQueueManager>(managers, "ActionsQueueManager");
@@ -275,6 +275,37 @@ namespace Host
             trophy.trophieAtlas = Kit.Node<tk2dSpriteCollectionData>(achievements.panel.gameObject, "TrophiesAtlas");
             trophy.trophieSprite = trophy.gameObject.AddComponent<tk2dSprite>();
             achievements.panel.trophieIcon = trophy;
+
+            AchievementDescription description = Kit.Node<AchievementDescription>(achievements.gameObject, "Description");
+            description.panel = Kit.Sprite(description.gameObject, "Panel", "achievement_description_back", false).gameObject;
+            description.titleLabel = Kit.Text(description.panel, "Title");
+            description.bodyLabel = Kit.Text(description.panel, "Body");
+        }
+
+        static void BuildTutorials(TutorialsManager tutorials)
+        {
+            GameObject root = Kit.Node<DDTutorialEventManager>(null, "Tutorials").gameObject;
+            tutorials.implementations = new TutorialImplementation[]
+            {
+                Tutorial<DDTutorialImplementation12>(root, "Tutorial12"),
+                Tutorial<DDTutorialImplementation21>(root, "Tutorial21"),
+                Tutorial<DDTutorialImplementation34>(root, "Tutorial34")
+            };
+            AddResouces reward = tutorials.implementations[0].hint.AddComponent<AddResouces>();
+            reward.food = 10;
+        }
+
+        static T Tutorial<T>(GameObject root, string name) where T : TutorialImplementation
+        {
+            T tutorial = Kit.Node<T>(root, name);
+            tutorial.hint = Kit.Node(tutorial.gameObject, "Hint", false);
+            Kit.Label(tutorial.hint, "Text", "tutorial_txt_" + name.ToLower()).gameObject.AddComponent<DDChangeStartTextColor>();
+            tutorial.hint.AddComponent<DDTutorialArrowEnable>().arrow = Kit.Sprite(tutorial.hint, "Arrow", "tutorial_arrow").gameObject;
+            Button ok = Kit.Node<Button>(tutorial.hint, "OK");
+            ok.onClick.AddListener(() => tutorial.hint.SetActive(false));
+            ok.gameObject.AddComponent<DDComixButton>();
+            Kit.Label(ok.gameObject, "Label", "btn_ok");
+            return tutorial;
         }
 
         static UIBoostItem BoostItem(GameObject panel, BoostsManager.BoostType type)

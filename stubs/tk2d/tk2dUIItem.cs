@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit's tk2dUIItem (2D Toolkit is not here): raises its events when the host presses it or points at it.
+// Stand-in for 2D Toolkit's tk2dUIItem (2D Toolkit is not here): raises its events when the host presses it or points at it, if its collider (when it has one) is on.
 using System;
 using UnityEngine;
 
@@ -44,7 +44,8 @@ public class tk2dUIItem : MonoBehaviour
 
     private bool Reachable()
     {
-        return enabled && gameObject.activeInHierarchy;
+        Collider hit = GetComponent<Collider>();
+        return enabled && gameObject.activeInHierarchy && (hit == null || hit.enabled);
     }
 
     private static void Raise(Action handler)

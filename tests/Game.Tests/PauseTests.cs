@@ -1,4 +1,3 @@
-using System.IO;
 using Host;
 using TimeManagerEngine;
 using UnityEngine;
@@ -104,19 +103,10 @@ namespace Game.Tests
         [Fact]
         public void TheTutorialButtonShowsOnTutorialLevelsAndAsksBeforeItFlips()
         {
-            string save = Play.NewPlayer("Ann");
+            Play.NewPlayer("Ann");
             StartLevelOne();
             Assert.False(Play.Shown(TutorialButton));
 
-            string assets = Path.Combine(save, "StreamingAssets");
-            foreach (string file in Directory.GetFiles(Start.StreamingAssets, "*", SearchOption.AllDirectories))
-            {
-                string copy = Path.Combine(assets, Path.GetRelativePath(Start.StreamingAssets, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.Copy(file, copy);
-            }
-            File.Copy(Path.Combine(assets, "Levels", "level_01.txt"), Path.Combine(assets, "Levels", "level_12.txt"));
-            Engine.SetPaths(assets, save);
             Play.StartLevel(12);
             Assert.True(Player.I.TutorialEnabled);
             Assert.Equal("Disable tutorial", Play.Text(TutorialButton + "/Label"));

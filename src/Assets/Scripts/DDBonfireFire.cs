@@ -4,8 +4,11 @@ namespace TimeManagerEngine
 {
     public class DDBonfireFire : MonoBehaviour
     {
+        public ParticleSystem fire;
+
         public void Init()
         {
+            fire.Play();
         }
     }
 }

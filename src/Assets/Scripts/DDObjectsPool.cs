@@ -10,10 +10,20 @@ namespace TimeManagerEngine
 
         public static void DestroyClaw(GameObject claw)
         {
+            UnityEngine.Object.Destroy(claw);
+            if (ClawActivate != null)
+            {
+                ClawActivate("ClawActivation");
+            }
         }
 
         public static void DestroyGremlin(GameObject gremlin)
         {
+            UnityEngine.Object.Destroy(gremlin);
+            if (LizardActivate != null)
+            {
+                LizardActivate("LizardActivation");
+            }
         }
     }
 }

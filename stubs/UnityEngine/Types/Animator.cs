@@ -1,5 +1,6 @@
 // Stand-in for Unity's Animator (Unity is not here): keeps the state played, the last trigger and the bools; a played state ends by the next frame,
-// raising then the animation events registered for its clip on the scripts of its GameObject, as the clip's events would.
+// raising then the animation events registered for its clip on the scripts of its GameObject, as the clip's events would;
+// a trigger leads to the state of the same name when a clip is registered for it.
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
@@ -69,6 +70,10 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             lastTrigger = name;
+            if (m_ClipEvents.ContainsKey(name))
+            {
+                Play(name);
+            }
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

@@ -2,7 +2,7 @@ using TimeManagerEngine;
 
 namespace DDay
 {
-	public class DDClaw : BaseMoveableObject
+	public class DDClaw : Gremlin
 	{
 	}
 }

@@ -18,7 +18,7 @@ namespace TimeManagerEngine
 		[HideInInspector]
 		public bool objectToWorkHaveAnimation;
 
-		public void StartRunToWorkObject(BaseObject obj)
+		public virtual void StartRunToWorkObject(BaseObject obj)
 		{
 			target = obj;
 			workPoint = obj.GetClosestFreeWorkPoint(transform.position, unitType);
@@ -39,6 +39,11 @@ namespace TimeManagerEngine
 
 		protected void HandleGameTimeScaleChanged(float scale)
 		{
+			if (animator == null)
+			{
+				return;
+			}
+
 			animator.speed = GetAnimationSpeed(animator.GetCurrentAnimatorStateInfo(0)) * scale;
 		}
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace TimeManagerEngine
 {
@@ -22,18 +23,27 @@ namespace TimeManagerEngine
         [Serializable]
         public class EnemyInfo
         {
+            public int id;
+            public ObjectType objectType;
+            public float delay;
             public EnemyPath path = new EnemyPath();
         }
 
         public event Action gremlinAchievement;
 
+        public List<GameObject> prefabs = new List<GameObject>();
         public List<EnemyInfo> enemies = new List<EnemyInfo>();
+
+        private Dictionary<BaseObject, EnemyInfo> spawnedEnemies = new Dictionary<BaseObject, EnemyInfo>();
 
         public void LoadData(List<LDEnemyInfo> enemies)
         {
             foreach (LDEnemyInfo data in enemies)
             {
                 EnemyInfo enemy = new EnemyInfo();
+                enemy.id = data.id;
+                enemy.objectType = (ObjectType)data.objectType;
+                enemy.delay = data.delay;
                 foreach (LDEnemyPathPoint pointData in data.path.points)
                 {
                     EnemyPathPoint point = new EnemyPathPoint();
@@ -43,15 +53,63 @@ namespace TimeManagerEngine
                     enemy.path.points.Add(point);
                 }
                 this.enemies.Add(enemy);
+                ScheduleHelper.I.ScheduleAction(() => Spawn(enemy), enemy.delay, true);
+            }
+        }
+
+        private void Spawn(EnemyInfo info)
+        {
+            GameObject prefab = prefabs.Find(a => a.name == info.objectType.ToString());
+            BaseObject enemy = Instantiate(prefab, transform).GetComponent<BaseObject>();
+            enemy.name = enemy.GetType().Name + "_" + info.id;
+            enemy.ObjectID = info.id;
+            enemy.transform.position = info.path.points[0].point.PointPosition + BaseMoveableObject.WorkersLayer;
+            enemy.ObjectPathPoint = info.path.points[0].point;
+            enemy.Init(enemy.ObjectType);
+            spawnedEnemies.Add(enemy, info);
+
+            if (enemy is Chest)
+            {
+                (enemy as Chest).info = info;
+            }
+            else if (enemy is Gremlin)
+            {
+                (enemy as Gremlin).info = info;
+            }
+            else
+            {
+                (enemy as EnemyUnit).info = info;
+                (enemy as EnemyUnit).CopyStart();
             }
         }
 
         public void HandleEnemyDestroyed(BaseObject enemy, bool byFireman)
         {
+            EnemyInfo info;
+            if (!spawnedEnemies.TryGetValue(enemy, out info))
+            {
+                return;
+            }
+            spawnedEnemies.Remove(enemy);
+
+            if (!byFireman)
+            {
+                return;
+            }
+
+            ResourcesAmount reward = ObjectsDataManager.I.GetReward(info.objectType, ActionType.Act_Obj_Demolish);
+            Player.I.AddResources(reward, enemy.transform.position);
+            TaskManager.I.HandleWorkFinished(info.objectType, reward);
+
+            if (enemy.IsGremlin && gremlinAchievement != null)
+            {
+                gremlinAchievement();
+            }
         }
 
         public void ClearAll()
         {
+            spawnedEnemies.Clear();
             enemies.Clear();
         }
     }

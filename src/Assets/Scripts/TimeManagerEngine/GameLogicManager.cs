@@ -69,13 +69,21 @@ namespace TimeManagerEngine
             {
                 action = ActionType.Act_Res_Take;
             }
-            else if (obj.IsObstacle)
+            else if (obj.IsObstacle || obj.IsObst_Bees)
             {
                 action = ActionType.Act_Obst_Remove;
             }
-            else if (obj.IsBuildingPlace)
+            else if (obj is EnemyUnit || obj.IsGremlin || obj.IsClaw)
+            {
+                action = ActionType.Act_Obj_Demolish;
+            }
+            else if (obj.IsBuildingPlace || obj is Farm && (obj as Farm).isDestroyed)
             {
                 action = ActionType.Act_Obj_Build;
+            }
+            else if (IsRestoredByWork(obj.ObjectType))
+            {
+                action = ActionType.Act_Obj_Work;
             }
             else if (upgradeType != ObjectType.Obj_None && LevelDataManager.I.IsBuildingPresent(upgradeType))
             {
@@ -104,6 +112,11 @@ namespace TimeManagerEngine
 
         public ResourcesAmount GetResourcesAmountForAction(ActionType action, BaseObject obj)
         {
+            EnemyUnit enemy = obj as EnemyUnit;
+            if (enemy != null)
+            {
+                return ObjectsDataManager.I.GetCost(enemy.info.objectType, action);
+            }
             if (action == ActionType.Act_Obj_Upgrade &&
                 (BoostsManager.I.boosts[BoostsManager.BoostType.FreeUpgrade].isWorking || BoostsManager.I.boosts[BoostsManager.BoostType.FreeUpgradeBonused].isWorking))
             {
@@ -131,8 +144,44 @@ namespace TimeManagerEngine
             return workers;
         }
 
+        private static bool IsRestoredByWork(ObjectType type)
+        {
+            switch (type)
+            {
+                case ObjectType.Obj_Altar:
+                case ObjectType.Obj_Behives:
+                case ObjectType.Obj_Portal:
+                case ObjectType.Obj_Cableway:
+                case ObjectType.Obj_Castle:
+                case ObjectType.Obj_Tower:
+                case ObjectType.Obj_Statue:
+                case ObjectType.Obj_Wharf:
+                case ObjectType.Obj_Stoneheadge:
+                case ObjectType.Obj_MagicTree:
+                case ObjectType.Obj_DeadTree:
+                case ObjectType.Obj_GardenTree:
+                case ObjectType.Obj_FishNet:
+                case ObjectType.Obj_PortalStone:
+                case ObjectType.Obj_WaterColumn:
+                case ObjectType.Obj_windmill_broken:
+                case ObjectType.Obj_old_mine_broken:
+                case ObjectType.Obj_tavern_broken:
+                    return true;
+            }
+            return false;
+        }
+
         public ResourcesAmount GetReward(ActionType action, BaseObject obj)
         {
+            Obstacle product = obj as Obstacle;
+            if (product != null && product.creator == ObjectType.Obj_Altar)
+            {
+                return ObjectsDataManager.I.GetAltarReward(obj.ObjectType);
+            }
+            if (product != null && product.creator != ObjectType.Obj_None)
+            {
+                return ObjectsDataManager.I.GetReward(product.creator, ActionType.Act_Res_Product);
+            }
             if (action == ActionType.Act_Obj_Build || action == ActionType.Act_Obj_Upgrade)
             {
                 return ObjectsDataManager.I.GetReward(GetBuildType(action, obj), ActionType.Act_Obj_Build);

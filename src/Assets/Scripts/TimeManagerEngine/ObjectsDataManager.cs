@@ -29,7 +29,7 @@ namespace TimeManagerEngine
 
         public ResourcesAmount GetAltarReward(ObjectType objType)
         {
-            return new ResourcesAmount();
+            return GetResources(objType, "Altar_reward");
         }
 
         private ResourcesAmount GetResources(ObjectType objType, string name)

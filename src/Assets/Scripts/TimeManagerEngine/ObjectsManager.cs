@@ -11,6 +11,10 @@ namespace TimeManagerEngine
 
         public List<GameObject> prefabs = new List<GameObject>();
 
+        private const float WarriorsSpacing = 40;
+        private List<EnemyUnit> enemies = new List<EnemyUnit>();
+        private List<BaseObject> warriors = new List<BaseObject>();
+
         public List<string> GetUniqPrefabList(List<LDObject> objects)
         {
             List<string> result = new List<string>();
@@ -118,30 +122,73 @@ namespace TimeManagerEngine
                 doneType = CreateObject(GameLogicManager.I.GetBuildType(action, obj), obj, obj.transform.position).ObjectType;
             }
 
-            if (obj.DeInit(true))
+            bool removed = !Restore(obj) && obj.DeInit(true);
+            if (removed)
             {
                 GameLogicManager.I.HandleObjectDestroyed(obj);
                 objectsList.Remove(obj);
             }
 
             Player.I.AddResources(reward, obj);
-            TaskManager.I.HandleWorkFinished(doneType, reward);
+            TaskManager.I.HandleWorkFinished(removed || !obj.GetComponent<Collider>().enabled ? doneType : ObjectType.Obj_None, reward);
+        }
+
+        private bool Restore(BaseMapObject obj)
+        {
+            Altar altar = obj as Altar;
+            Beehives beehives = obj as Beehives;
+            Bees bees = obj as Bees;
+            if (altar != null)
+            {
+                altar.Restore();
+            }
+            else if (beehives != null)
+            {
+                beehives.Restore();
+                beehives.GetComponent<Collider>().enabled = false;
+            }
+            else if (bees != null)
+            {
+                bees.DeInit();
+                bees.HideBees();
+                bees.GetComponent<Collider>().enabled = false;
+                Schedule.Action(bees.Off, 1f);
+            }
+            return altar != null || beehives != null || bees != null;
         }
 
         public void AddEnemy(EnemyUnit enemy)
         {
+            enemies.Add(enemy);
         }
 
         public void ReplaceEmenyToWarrior(EnemyUnit enemy)
         {
+            enemies.Remove(enemy);
+            warriors.Add(CreateObject(ObjectType.Obst_HumanWarrior, enemy, enemy.transform.position - BaseMoveableObject.WorkersLayer));
         }
 
         public void MoveWarriors(float delay)
         {
+            ScheduleHelper.I.ScheduleAction(() =>
+            {
+                warriors.RemoveAll(a => a == null);
+                for (int i = 0; i < warriors.Count; i++)
+                {
+                    warriors[i].transform.position = warriors[i].ObjectPathPoint.PointPosition + new Vector3(WarriorsSpacing * i, 0, 0);
+                }
+            }, delay, true);
         }
 
         public void WashingEnemies()
         {
+            foreach (EnemyUnit enemy in enemies.ToArray())
+            {
+                if (enemy != null && enemy.workPoint != null && enemy.transform.position == enemy.workPoint.visualPoint.position + BaseMoveableObject.WorkersLayer)
+                {
+                    enemy.RunToDie();
+                }
+            }
         }
     }
 }

@@ -91,6 +91,35 @@ namespace TimeManagerEngine
                 case TaskType.gather_gem: return reward.gem;
                 case TaskType.remove_stone: return GameConsts.IsObst_Stone(objType) ? 1 : 0;
                 case TaskType.remove_wood: return GameConsts.IsObst_Wood(objType) ? 1 : 0;
+                case TaskType.remove_pool: return GameConsts.IsPool(objType) ? 1 : 0;
+                case TaskType.remove_enemy_snake: return GameConsts.IsEnemySnake(objType) ? 1 : 0;
+                case TaskType.remove_lizard: return GameConsts.IsGremlin(objType) ? 1 : 0;
+                case TaskType.remove_swamp: return GameConsts.IsObst_Swamp(objType) ? 1 : 0;
+                case TaskType.remove_pit: return GameConsts.IsObst_Pit(objType) ? 1 : 0;
+                case TaskType.build_bridge: return GameConsts.IsObst_Bridge(objType) ? 1 : 0;
+                case TaskType.restore_magic_key: return GameConsts.IsMagicTree(objType) ? 1 : 0;
+                case TaskType.enable_portal: return GameConsts.IsPortal(objType) ? 1 : 0;
+                case TaskType.restore_wharf: return GameConsts.IsWharf(objType) ? 1 : 0;
+                case TaskType.restore_tree: return GameConsts.IsDeadTree(objType) || GameConsts.IsGardenTree(objType) ? 1 : 0;
+                case TaskType.build_megalith: return GameConsts.IsStoneheadge(objType) ? 1 : 0;
+                case TaskType.restore_farm: return GameConsts.IsFarm(objType) ? 1 : 0;
+                case TaskType.burn_signal_fire: return GameConsts.IsObst_Signalfire(objType) ? 1 : 0;
+                case TaskType.restore_net: return GameConsts.IsFishNet(objType) ? 1 : 0;
+                case TaskType.restore_altar: return GameConsts.IsAltar(objType) ? 1 : 0;
+                case TaskType.restore_oldmine: return GameConsts.IsOldMine(objType) ? 1 : 0;
+                case TaskType.restore_tavern: return GameConsts.IsTavern(objType) ? 1 : 0;
+                case TaskType.restore_windmill: return GameConsts.IsWindMill(objType) ? 1 : 0;
+                case TaskType.build_statue: return GameConsts.IsStatue(objType) ? 1 : 0;
+                case TaskType.build_cableway: return GameConsts.IsCableway(objType) ? 1 : 0;
+                case TaskType.restore_castle: return GameConsts.IsCastle(objType) ? 1 : 0;
+                case TaskType.remove_castle: return GameConsts.IsObst_Castle(objType) ? 1 : 0;
+                case TaskType.remove_totem: return GameConsts.IsTotem(objType) ? 1 : 0;
+                case TaskType.remove_bbq: return GameConsts.IsBbq(objType) ? 1 : 0;
+                case TaskType.remove_catapult: return GameConsts.IsCatapult(objType) ? 1 : 0;
+                case TaskType.remove_repeater: return GameConsts.IsRepeater(objType) ? 1 : 0;
+                case TaskType.remove_enemybase03: return GameConsts.IsEnemybase(objType) ? 1 : 0;
+                case TaskType.remove_gate: return GameConsts.IsGate(objType) ? 1 : 0;
+                case TaskType.remove_portal: return GameConsts.IsPortalStone(objType) ? 1 : 0;
             }
 
             if (task >= TaskType.build_worker_house01 && task <= TaskType.build_mine03 &&

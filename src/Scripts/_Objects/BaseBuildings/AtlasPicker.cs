@@ -6,9 +6,17 @@ namespace TimeManagerEngine
 	{
 		public tk2dSpriteCollectionData ObjectsAtlasObstacles;
 		public tk2dSpriteCollectionData ObjectsAtlasSnow;
+		public tk2dSpriteAnimator animator;
 
 		public void PlayAnimation(string animName, bool playOnce = false)
 		{
+			int clipId = animator.GetClipIdByName(animName);
+
+			if(clipId >= 0)
+			{
+				animator.DefaultClipId = clipId;
+				animator.Play();
+			}
 		}
 	}
 }

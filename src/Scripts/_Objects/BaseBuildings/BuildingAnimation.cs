@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 namespace TimeManagerEngine
@@ -11,6 +12,27 @@ namespace TimeManagerEngine
 
 		public void Play()
 		{
+			StartCoroutine(PlayRepeats());
+		}
+
+		IEnumerator PlayRepeats()
+		{
+			Animation anim = GetComponent<Animation>();
+
+			for(int i = 0; i < repeatCount; i++)
+			{
+				anim.Play();
+
+				while(anim.isPlaying)
+				{
+					yield return null;
+				}
+			}
+
+			if(event_finished != null)
+			{
+				event_finished(this);
+			}
 		}
 	}
 }

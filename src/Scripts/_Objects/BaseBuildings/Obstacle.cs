@@ -13,6 +13,8 @@ namespace TimeManagerEngine
 
 		public void FernOpened()
 		{
+			IsOpened = true;
+			renderer_pathBlocker.enabled = false;
 		}
 	}
 }

@@ -26,6 +26,11 @@ namespace TimeManagerEngine
 			{
 				timeToProduce = -1;
 				product = ObjectsManager.I.CreateObject(GetResType(), this, transform.position + spawnPoint);
+				Obstacle obstacle = product as Obstacle;
+				if (obstacle != null)
+				{
+					obstacle.creator = ObjectType;
+				}
 				AudioManager.I.PlaySound(GetAudioClipId());
 			}
 		}

@@ -375,7 +375,7 @@ public class Player {
 					data.levelUnlock[i] = 0;
 				}
 			}
-            data.achievements = new int[14];
+            data.achievements = new int[15];
             for (i = 0; i < 14; i++)
             {
                 data.achievements[i] = 0;
@@ -404,7 +404,7 @@ public class Player {
 					data2.levelUnlock[i] = 0;
 				}
 			}
-            data2.achievements = new int[14];
+            data2.achievements = new int[15];
             for (i = 0; i < 14; i++)
             {
                 data2.achievements[i] = 0;
