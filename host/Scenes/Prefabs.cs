@@ -185,6 +185,15 @@ namespace Host
             snake.waterEffect = Sprite("water_effect");
             prefabs.Add(Asset(snake.gameObject));
 
+            EnemyUnit pterodactyl = Enemy<EnemyUnit>(ObjectType.Obst_Enemy_Bird.ToString());
+            pterodactyl.aCollider = Kit.Node<EnemyUnitCollider>(pterodactyl.gameObject, "Collider");
+            pterodactyl.m_ResourceIcon = Kit.Sprite(pterodactyl.gameObject, "ResourceIcon", "");
+            pterodactyl.deathEffect = Sprite("death_effect");
+            DDTutorialEventManager tutorialEvents = Asset(Kit.Node<DDTutorialEventManager>(null, "TutorialEvents"));
+            Kit.Set(pterodactyl.deathEffect.AddComponent<DD2TutorialEvent>(), "unityEvent", Kit.Event(() => tutorialEvents.DDTutorialEvent("PterodactilIsKill")));
+            pterodactyl.waterEffect = Sprite("water_effect");
+            prefabs.Add(Asset(pterodactyl.gameObject));
+
             Chest chest = Enemy<Chest>(ObjectType.Obj_None.ToString());
             Kit.Set(chest.modelTransfrom.gameObject.AddComponent<ChestAnimationEvents>(), "m_Target", chest);
             chest.animator.AddClipEvent("Dead", "DeadEvent");

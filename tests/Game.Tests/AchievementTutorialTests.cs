@@ -12,6 +12,7 @@ namespace Game.Tests
         const string Windows = "GUI/Windows/";
         const string Objects = "Objects/";
         const string Hint = "Tutorials/Tutorial12/Hint";
+        const string Pterodactyl = "Managers/EnemyManager/EnemyUnit_1";
 
         static void WaitFor(Func<bool> done)
         {
@@ -81,23 +82,41 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void InLevelTwelveThePterodactylsDeathShowsTheHintOnlyWhileTheTutorialIsOn()
+        public void InLevelTwelveBeatingThePterodactylShowsTheHintOnlyWhileTheTutorialIsOn()
         {
             Play.NewPlayer("Ann");
             StartLevel(12);
-            Play.Find<DDTutorialEventManager>("Tutorials").DDTutorialEvent("PterodactilIsKill");
+            Play.Do("wait 1.5", "click " + Pterodactyl + "/Button");
+            WaitFor(() => Play.Shown(Hint));
             Play.Do("wait 0.1");
             Assert.Equal("The pterodactyl is beaten! Here is some food for your workers.", Play.Text(Hint + "/Text"));
-            Assert.Equal(20, Player.I.ResourcesHave.food);
+            Assert.Equal(10 + 5 + 10, Player.I.ResourcesHave.food);
             Play.Do("click " + Hint + "/OK");
             Assert.False(Play.Shown(Hint));
 
             Play.Do("click GUI/HUD/LeftButtonsPanel/TutorialButton", "click " + Windows + "ConfirmPanel/Yes");
             StartLevel(12);
-            Play.Find<DDTutorialEventManager>("Tutorials").DDTutorialEvent("PterodactilIsKill");
+            Play.Do("wait 1.5", "click " + Pterodactyl + "/Button");
+            WaitFor(() => !Play.Shown(Pterodactyl));
+            Play.Do("wait 1");
+            Assert.False(Play.Shown(Hint));
+            Assert.Equal(10 + 5, Player.I.ResourcesHave.food);
+        }
+
+        [Fact]
+        public void OnlyTheLevelsOwnStepIsThereAndItLaunchesOnce()
+        {
+            Play.NewPlayer("Ann");
+            StartLevel(12);
+            Assert.False(Play.Shown("Tutorials/Tutorial21"));
+            DDTutorialEventManager events = Play.Find<DDTutorialEventManager>("Tutorials");
+            events.DDTutorialEvent("LizardActivation");
+            events.DDTutorialEvent("PterodactilIsKill");
+            Play.Do("wait 0.1", "click " + Hint + "/OK");
+            events.DDTutorialEvent("PterodactilIsKill");
             Play.Do("wait 0.1");
             Assert.False(Play.Shown(Hint));
-            Assert.Equal(10, Player.I.ResourcesHave.food);
+            Assert.Equal(10 + 10, Player.I.ResourcesHave.food);
         }
 
         [Fact]
@@ -123,9 +142,9 @@ namespace Game.Tests
             Assert.Equal(new[] { AchievementType.Expert1 }, EarnedOnFinishing(9, 3));
 
             PrepareHardModeSave(Enumerable.Range(1, 40).Concat(Enumerable.Range(51, 10)).ToArray());
-            for (int i = 0; i < (int)AchievementType.MAX; i++)
+            for (int land = 0; land < (int)AchievementType.Artifact1; land++)
             {
-                Player.I.achievements[i] = i < (int)AchievementType.Artifact1 ? 1 : 0;
+                Player.I.achievements[land] = 1;
             }
             Assert.Equal(new[] { AchievementType.Expert1, AchievementType.Expert2, AchievementType.Expert3, AchievementType.Expert4 },
                 EarnedOnFinishing(45, 3));
