@@ -1,3 +1,4 @@
+// Stand-in for the analytics service (none is here): each event is written as a log line.
 using UnityEngine;
 
 namespace TimeManagerEngine
