@@ -208,6 +208,16 @@ namespace Host
             {
                 text.Append(" [").Append(sprite.CurrentSprite.name).Append(']');
             }
+            UnityEngine.UI.Image image = go.GetComponent<UnityEngine.UI.Image>();
+            if (image != null && image.sprite != null)
+            {
+                text.Append(" [").Append(image.sprite.name).Append(']');
+            }
+            UnityEngine.UI.Selectable selectable = go.GetComponent<UnityEngine.UI.Selectable>();
+            if (selectable != null && !selectable.interactable)
+            {
+                text.Append(" (not interactable)");
+            }
             tk2dFilledSprite filled = sprite as tk2dFilledSprite;
             if (filled != null)
             {
