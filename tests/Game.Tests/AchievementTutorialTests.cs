@@ -85,6 +85,7 @@ namespace Game.Tests
         public void InLevelTwelveBeatingThePterodactylShowsTheHintOnlyWhileTheTutorialIsOn()
         {
             Play.NewPlayer("Ann");
+            Player.I.isGameBought = true;
             StartLevel(12);
             Play.Do("wait 1.5", "click " + Pterodactyl + "/Button");
             WaitFor(() => Play.Shown(Hint));
@@ -107,6 +108,7 @@ namespace Game.Tests
         public void OnlyTheLevelsOwnStepIsThereAndItLaunchesOnce()
         {
             Play.NewPlayer("Ann");
+            Player.I.isGameBought = true;
             StartLevel(12);
             Assert.False(Play.Shown("Tutorials/Tutorial21"));
             DDTutorialEventManager events = Play.Find<DDTutorialEventManager>("Tutorials");

@@ -107,6 +107,7 @@ namespace Game.Tests
             StartLevelOne();
             Assert.False(Play.Shown(TutorialButton));
 
+            Player.I.isGameBought = true;
             Play.StartLevel(12);
             Assert.True(Player.I.TutorialEnabled);
             Assert.Equal("Disable tutorial", Play.Text(TutorialButton + "/Label"));

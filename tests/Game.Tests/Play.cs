@@ -68,10 +68,13 @@ namespace Game.Tests
         public static void StartLevel(int level)
         {
             TimeManagerEngine.Player.I.CurrentLevel = level;
-            TimeManagerEngine.Player.I.NextScene = "Game_temp";
+            TimeManagerEngine.Player.I.NextScene = "MetaMap";
             Application.LoadLevel("Loader");
             Engine.Frame();
             Start.RunUntilLoaded();
+            Do("click MetaMap/Panel/PlayButton");
+            Start.RunUntilLoaded();
+            Assert.Equal("Game_temp", Engine.ActiveSceneName);
         }
     }
 }
