@@ -14,16 +14,6 @@ namespace Game.Tests
         const string Hint = "Tutorials/Tutorial12/Hint";
         const string Pterodactyl = "Managers/EnemyManager/EnemyUnit_1";
 
-        static void WaitFor(Func<bool> done)
-        {
-            for (int frame = 0; frame < 30 * 60 && !done(); frame++)
-            {
-                Engine.Frame();
-            }
-            Assert.True(done());
-            Assert.Equal(0, Engine.ExceptionCount);
-        }
-
         static void StartLevel(int level)
         {
             Play.StartLevel(level);
@@ -63,17 +53,17 @@ namespace Game.Tests
             string save = PrepareHardModeSave();
             StartLevel(10);
             Play.Do("click " + Objects + "Res_Food_3", "click " + Objects + "Obst_Stone01_4");
-            WaitFor(() => ActionsQueueManager.I.actionsQueue.Count == 0 && ActionsQueueManager.I.actionsInProgress.Count == 0);
+            Play.WaitFor(() => ActionsQueueManager.I.actionsQueue.Count == 0 && ActionsQueueManager.I.actionsInProgress.Count == 0);
             Play.Do("click " + Objects + "Res_Food_5");
-            WaitFor(() => AchievementManager.I.panel.IsAnimate);
+            Play.WaitFor(() => AchievementManager.I.panel.IsAnimate);
             Assert.Equal("WildSteppe", Play.Find<tk2dBaseSprite>("Managers/AchievementManager/AchievementPanel/Trophy").CurrentSprite.name);
             Assert.Equal("sound_achievement_earn", AudioManager.I.soundSource.clip.name);
             Assert.Equal(1, Player.I.achievements[(int)AchievementType.WildSteppe]);
 
-            WaitFor(() => Play.Shown(Windows + "FinishPanel/Trophies/Trophy1"));
+            Play.WaitFor(() => Play.Shown(Windows + "FinishPanel/Trophies/Trophy1"));
             Assert.Equal("WildSteppe", Play.Find<tk2dBaseSprite>(Windows + "FinishPanel/Trophies/Trophy1").CurrentSprite.name);
             Assert.False(Play.Shown(Windows + "FinishPanel/Trophies/Trophy2"));
-            WaitFor(() => !AchievementManager.I.panel.IsAnimate);
+            Play.WaitFor(() => !AchievementManager.I.panel.IsAnimate);
 
             Play.Boot(save);
             Play.Do("click MainMenu/BottomPanel/TrophyButton");
@@ -88,7 +78,7 @@ namespace Game.Tests
             Player.I.isGameBought = true;
             StartLevel(12);
             Play.Do("wait 1.5", "click " + Pterodactyl + "/Button");
-            WaitFor(() => Play.Shown(Hint));
+            Play.WaitFor(() => Play.Shown(Hint));
             Play.Do("wait 0.1");
             Assert.Equal("The pterodactyl is beaten! Here is some food for your workers.", Play.Text(Hint + "/Text"));
             Assert.Equal(10 + 5 + 10, Player.I.ResourcesHave.food);
@@ -98,7 +88,7 @@ namespace Game.Tests
             Play.Do("click GUI/HUD/LeftButtonsPanel/TutorialButton", "click " + Windows + "ConfirmPanel/Yes");
             StartLevel(12);
             Play.Do("wait 1.5", "click " + Pterodactyl + "/Button");
-            WaitFor(() => !Play.Shown(Pterodactyl));
+            Play.WaitFor(() => !Play.Shown(Pterodactyl));
             Play.Do("wait 1");
             Assert.False(Play.Shown(Hint));
             Assert.Equal(10 + 5, Player.I.ResourcesHave.food);

@@ -74,9 +74,9 @@ namespace Game.Tests
             Play.NewPlayer("Ann");
             StartLevelTwo();
             Play.Do("click Objects/Res_Stone_3");
-            WaitFor(() => ActionsQueueManager.I.actionsInProgress.Count == 0);
+            Play.WaitFor(() => ActionsQueueManager.I.actionsInProgress.Count == 0);
             Play.Do("click Objects/Obj_BuildingPlace_7");
-            WaitFor(() => Play.Shown("Objects/Obj_Mill01_8"));
+            Play.WaitFor(() => Play.Shown("Objects/Obj_Mill01_8"));
             Play.Do("wait 0.1");
 
             Play.Do("click " + Boosts + "FreeUpgrade", "wait 100");
@@ -88,15 +88,6 @@ namespace Game.Tests
             Assert.Equal(before.wood, Player.I.ResourcesHave.wood);
             Assert.False(Boost(BoostType.FreeUpgrade).isWorking);
             Assert.False(Boost(BoostType.FreeUpgrade).isReadyToUse);
-        }
-
-        static void WaitFor(Func<bool> done)
-        {
-            for (int frame = 0; frame < 30 * 60 && !done(); frame++)
-            {
-                Engine.Frame();
-            }
-            Assert.True(done());
         }
 
         [Fact]

@@ -28,16 +28,6 @@ namespace Game.Tests
             return (Fireman)Play.Find<House>(Objects + "Obj_FiremanHouse01_3").workers[0];
         }
 
-        static void WaitFor(Func<bool> done)
-        {
-            for (int frame = 0; frame < 30 * 60 && !done(); frame++)
-            {
-                Engine.Frame();
-            }
-            Assert.True(done());
-            Assert.Equal(0, Engine.ExceptionCount);
-        }
-
         [Fact]
         public void EnemiesAppearAfterTheirDelaysOfGameTimeAndWalkTheirLoopStoppingWhileTheGameIsPaused()
         {
@@ -54,7 +44,7 @@ namespace Game.Tests
             Play.Do("wait 1");
             EnemyUnit snake = Play.Find<EnemyUnit>(Snake);
             List<int> points = new List<int>();
-            WaitFor(() =>
+            Play.WaitFor(() =>
             {
                 int point = snake.ObjectPathPoint.PointID;
                 if (points.Count == 0 || points[points.Count - 1] != point)
@@ -84,16 +74,16 @@ namespace Game.Tests
             EnemyUnit snake = Play.Find<EnemyUnit>(Snake);
             Fireman fireman = TheFireman();
             Vector3 waiting = snake.transform.position;
-            WaitFor(() => fireman.animator.currentStateName == "Fight");
+            Play.WaitFor(() => fireman.animator.currentStateName == "Fight");
             Assert.Equal(waiting, snake.transform.position);
             Assert.Equal("Fight", snake.animator.currentStateName);
 
-            WaitFor(() => !fireman.gameObject.activeSelf);
+            Play.WaitFor(() => !fireman.gameObject.activeSelf);
             Assert.False(Play.Shown(Snake + "/Button"));
             Assert.Equal(0, TaskManager.I.taskHaveAmount[0]);
 
             Play.Do("click " + Objects + "Obst_Pool_4");
-            WaitFor(() => snake == null);
+            Play.WaitFor(() => snake == null);
             Assert.True(Play.Shown(Objects + "Obst_HumanWarrior_5"));
             Assert.Equal(1, TaskManager.I.taskHaveAmount[0]);
             Assert.Equal(10 - 5 + 5, Player.I.ResourcesHave.food);
@@ -113,7 +103,7 @@ namespace Game.Tests
 
             Play.Do("click " + Enemies + "Chest_2/Button");
             Assert.Equal("Dead", chest.animator.lastTrigger);
-            WaitFor(() => chest == null);
+            Play.WaitFor(() => chest == null);
             ResourcesAmount have = Player.I.ResourcesHave;
             Assert.InRange(have.food, 10 + 3, 10 + 6);
             Assert.InRange(have.wood, 3, 6);
@@ -135,11 +125,11 @@ namespace Game.Tests
                 Play.Do("wait 1.5", "click " + Lizard + "/Button");
                 Gremlin lizard = Play.Find<Gremlin>(Lizard);
                 Vector3 at = lizard.transform.position;
-                WaitFor(() => TheFireman().animator.currentStateName == "Fight");
+                Play.WaitFor(() => TheFireman().animator.currentStateName == "Fight");
                 Assert.Equal(at, lizard.transform.position);
                 Assert.Empty(events);
 
-                WaitFor(() => lizard == null);
+                Play.WaitFor(() => lizard == null);
                 Assert.Equal(new[] { "LizardActivation" }, events);
                 Assert.Equal(1, achievements);
                 Assert.Equal(1, TaskManager.I.taskHaveAmount[2]);
@@ -156,7 +146,7 @@ namespace Game.Tests
         {
             StartLevelSix();
             Play.Do("click " + Objects + "Obst_Pool_4", "wait 2.5", "click " + Lizard + "/Button", "click " + Snake + "/Button");
-            WaitFor(() => Play.Shown(Windows + "FinishPanel"));
+            Play.WaitFor(() => Play.Shown(Windows + "FinishPanel"));
             Assert.Equal(new[] { 1, 1, 1 }, TaskManager.I.taskHaveAmount);
             Assert.True(Play.Shown(Objects + "Obst_HumanWarrior_5"));
             Assert.Equal(7, Player.I.MaxAvailableLevel);
@@ -168,17 +158,17 @@ namespace Game.Tests
             StartLevelSix();
             Play.Do("wait 2.1");
             EnemyUnit snake = Play.Find<EnemyUnit>(Snake);
-            WaitFor(() => snake.ObjectPathPoint.PointID == 10);
-            WaitFor(() => snake.ObjectPathPoint.PointID == 6);
+            Play.WaitFor(() => snake.ObjectPathPoint.PointID == 10);
+            Play.WaitFor(() => snake.ObjectPathPoint.PointID == 6);
             Play.Do("click " + Snake + "/Button");
             BaseMapObject pool = Play.Find<BaseMapObject>(Objects + "Obst_Pool_4");
-            WaitFor(() => snake.workPoint != null && snake.workPoint.visualPoint.parent == pool.workPointParent);
+            Play.WaitFor(() => snake.workPoint != null && snake.workPoint.visualPoint.parent == pool.workPointParent);
             Vector3 bath = snake.workPoint.visualPoint.position + BaseMoveableObject.WorkersLayer;
             Assert.NotEqual(bath, snake.transform.position);
 
             ObjectsManager.I.HandleWorkFinished(pool, ActionType.Act_Obst_Remove);
             Vector3 last = snake.transform.position;
-            WaitFor(() =>
+            Play.WaitFor(() =>
             {
                 if (snake != null)
                 {
@@ -195,7 +185,7 @@ namespace Game.Tests
         {
             StartLevelSix();
             Play.Do("wait 3", "click " + Snake + "/Button");
-            WaitFor(() => TheFireman().animator.currentStateName == "Fight");
+            Play.WaitFor(() => TheFireman().animator.currentStateName == "Fight");
             Play.Do(OpenPause, "wait 6", ClosePause, "wait 4.5");
             Assert.True(Play.Shown(Snake + "/Button"));
             Play.Do("wait 0.6");

@@ -65,6 +65,21 @@ namespace Game.Tests
             return save;
         }
 
+        public static void WaitFor(Func<bool> done, float seconds = 60)
+        {
+            for (int frame = 0; frame < 30 * seconds && !done(); frame++)
+            {
+                Engine.Frame();
+            }
+            Assert.True(done());
+            Assert.Equal(0, Engine.ExceptionCount);
+        }
+
+        public static bool Idle()
+        {
+            return TimeManagerEngine.ActionsQueueManager.I.actionsQueue.Count == 0 && TimeManagerEngine.ActionsQueueManager.I.actionsInProgress.Count == 0;
+        }
+
         public static void StartLevel(int level)
         {
             TimeManagerEngine.Player.I.CurrentLevel = level;

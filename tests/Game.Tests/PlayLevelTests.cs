@@ -29,30 +29,15 @@ namespace Game.Tests
             Play.Do("click " + Windows + "StartPanel/OK", "click " + Windows + "StartMessage/OK");
         }
 
-        static void WaitFor(Func<bool> done)
-        {
-            for (int frame = 0; frame < 30 * 60 && !done(); frame++)
-            {
-                Engine.Frame();
-            }
-            Assert.True(done());
-            Assert.Equal(0, Engine.ExceptionCount);
-        }
-
-        static bool Idle()
-        {
-            return ActionsQueueManager.I.actionsQueue.Count == 0 && ActionsQueueManager.I.actionsInProgress.Count == 0;
-        }
-
         static void FinishLevelOne()
         {
             Play.Do("click " + Objects + "Res_Food_3", "click " + Objects + "Res_Food_4", "click " + Objects + "Res_Food_9",
                 "click " + Objects + "Obst_Stone01_6", "click " + Objects + "Res_Wood_5");
-            WaitFor(Idle);
+            Play.WaitFor(Play.Idle);
             Play.Do("click " + Objects + "Res_Wood_7");
-            WaitFor(Idle);
+            Play.WaitFor(Play.Idle);
             Play.Do("click " + Objects + "Obj_BuildingPlace_8");
-            WaitFor(() => Play.Shown(Windows + "FinishPanel"));
+            Play.WaitFor(() => Play.Shown(Windows + "FinishPanel"));
         }
 
         static string Sprite(string path)
@@ -91,7 +76,7 @@ namespace Game.Tests
             Vector3 junction = new Vector3(-250, 0, 0) + BaseMoveableObject.WorkersLayer;
             float closest = float.MaxValue;
             HashSet<string> states = new HashSet<string>();
-            WaitFor(() =>
+            Play.WaitFor(() =>
             {
                 closest = Mathf.Min(closest, Vector3.Distance(worker.transform.position, junction));
                 states.Add(worker.animator.currentStateName);
@@ -103,7 +88,7 @@ namespace Game.Tests
             Assert.Equal("^c620FGather food^c00DF (10)", Play.Text(Hud + "TasksPanel/Task1/Text"));
 
             Assert.True(worker.gameObject.activeSelf);
-            WaitFor(() => !worker.gameObject.activeSelf);
+            Play.WaitFor(() => !worker.gameObject.activeSelf);
             Assert.Equal(2, worker.ObjectPathPoint.PointID);
         }
 
@@ -115,25 +100,25 @@ namespace Game.Tests
             Play.Do("click " + Objects + "Obj_BuildingPlace_8");
             Assert.Equal("resurses_wood_1", Sprite(ActionPanels + "NoResourcesPanel1/Icon1"));
             Assert.Equal("10", Play.Text(ActionPanels + "NoResourcesPanel1/Value1"));
-            Assert.True(Idle());
+            Assert.True(Play.Idle());
 
             Play.Do("click " + Objects + "Obst_Stone01_6");
             Assert.Equal("5", Play.Text(Hud + "ResourcesPanel/Food"));
-            WaitFor(() => Play.Shown(Effects + "kEffect_StoneDestruction(Clone)"));
+            Play.WaitFor(() => Play.Shown(Effects + "kEffect_StoneDestruction(Clone)"));
             Assert.Equal("sound_worker_mine", AudioManager.I.soundSource.clip.name);
             Assert.True(Play.Shown(Effects + "kEffect_BuildingLoop(Clone)"));
-            WaitFor(() => !Play.Shown(Objects + "Obst_Stone01_6"));
+            Play.WaitFor(() => !Play.Shown(Objects + "Obst_Stone01_6"));
             Assert.False(Play.Shown(Effects + "kEffect_BuildingLoop(Clone)"));
             Assert.Equal("3", Play.Text(Hud + "ResourcesPanel/Stone"));
             Assert.Equal("5", Play.Text(Hud + "ResourcesPanel/Food"));
 
             Play.Do("click " + Objects + "Res_Food_4");
             Player.I.AddResources(new ResourcesAmount { wood = 10 });
-            WaitFor(Idle);
+            Play.WaitFor(Play.Idle);
             Play.Do("click " + Objects + "Obj_BuildingPlace_8");
             Assert.Equal("5", Play.Text(Hud + "ResourcesPanel/Food"));
             Assert.Equal("0", Play.Text(Hud + "ResourcesPanel/Wood"));
-            WaitFor(() => Play.Shown(Objects + "Obj_Sawmill01_10"));
+            Play.WaitFor(() => Play.Shown(Objects + "Obj_Sawmill01_10"));
             Play.Do("wait 0.1");
             Assert.False(Play.Shown(Objects + "Obj_BuildingPlace_8"));
             Assert.Equal(new Vector3(420, -270, 0), Play.Find<Transform>(Objects + "Obj_Sawmill01_10").position);
@@ -146,13 +131,13 @@ namespace Game.Tests
             Play.NewPlayer("Ann");
             StartLevelTwo();
             Play.Do("click " + Objects + "Res_Stone_3");
-            WaitFor(Idle);
+            Play.WaitFor(Play.Idle);
             Play.Do("click " + Objects + "Obj_BuildingPlace_7");
-            WaitFor(() => Play.Shown(Objects + "Obj_Mill01_8"));
+            Play.WaitFor(() => Play.Shown(Objects + "Obj_Mill01_8"));
             Play.Do("wait 0.1");
             Assert.Equal("building_not_enough_resources_to_upgrade", Sprite(Objects + "Obj_Mill01_8/UpgradeIcon"));
 
-            WaitFor(() => Play.Shown(Objects + "Res_Food_9"));
+            Play.WaitFor(() => Play.Shown(Objects + "Res_Food_9"));
             Assert.Equal(Play.Find<Transform>(Objects + "Obj_Mill01_8").position + new Vector3(60, -40, 0), Play.Find<Transform>(Objects + "Res_Food_9").position);
 
             Player.I.AddResources(new ResourcesAmount { wood = 3 });
@@ -160,7 +145,7 @@ namespace Game.Tests
             Play.Do("click " + Objects + "Obj_Mill01_8");
             Assert.Equal("10", Play.Text(Hud + "ResourcesPanel/Food"));
             Assert.Equal("0", Play.Text(Hud + "ResourcesPanel/Wood"));
-            WaitFor(() => Play.Shown(Objects + "Obj_Mill02_10"));
+            Play.WaitFor(() => Play.Shown(Objects + "Obj_Mill02_10"));
             Play.Do("wait 0.1");
             Assert.False(Play.Shown(Objects + "Obj_Mill01_8"));
             Assert.Equal(ActionType.Act_None, GameLogicManager.I.GetAvailableAction(Play.Find<BaseObject>(Objects + "Obj_Mill02_10"), true));
@@ -174,7 +159,7 @@ namespace Game.Tests
             Play.Do("click " + Objects + "Res_Wood_7");
             Assert.True(Play.Shown(ActionPanels + "NoWayPanel"));
             Assert.False(Play.Shown(Objects + "Res_Wood_7/checkmark(Clone)"));
-            Assert.True(Idle());
+            Assert.True(Play.Idle());
             Play.Do("wait 2.1");
             Assert.False(Play.Shown(ActionPanels + "NoWayPanel"));
         }
@@ -229,10 +214,10 @@ namespace Game.Tests
             Assert.Null(piles[11].transform.Find("checkmark(Clone)"));
 
             int mostAtOnce = 0;
-            WaitFor(() =>
+            Play.WaitFor(() =>
             {
                 mostAtOnce = Math.Max(mostAtOnce, ActionsQueueManager.I.actionsInProgress.Count);
-                return Idle();
+                return Play.Idle();
             });
             Assert.Equal(1, mostAtOnce);
             Assert.Equal(10 + 11 * 5, Player.I.ResourcesHave.food);
@@ -250,14 +235,14 @@ namespace Game.Tests
 
             Play.Do("click " + Objects + "Obst_Stone01_6", "click " + Objects + "Obst_Stone01_6");
             Assert.Equal(5, Player.I.ResourcesHave.food);
-            WaitFor(Idle);
+            Play.WaitFor(Play.Idle);
             Assert.Equal(5, Player.I.ResourcesHave.food);
             Assert.Equal(3, Player.I.ResourcesHave.stone);
 
             Player.I.ResourcesHave.worker = 0;
             Play.Do("click " + Objects + "Res_Food_3");
             Assert.Equal("ico_head_builder", Sprite(ActionPanels + "NoResourcesPanel1/Icon1"));
-            Assert.True(Idle());
+            Assert.True(Play.Idle());
         }
 
         [Fact]
@@ -266,11 +251,11 @@ namespace Game.Tests
             Play.NewPlayer("Ann");
             StartLevelOne();
             Play.Do("click " + Objects + "Res_Food_3");
-            WaitFor(Idle);
+            Play.WaitFor(Play.Idle);
             Play.Do("click " + Objects + "Obst_Stone01_6");
             Assert.Equal(new[] { 5, 0, 0 }, TaskManager.I.taskHaveAmount);
 
-            WaitFor(Idle);
+            Play.WaitFor(Play.Idle);
             Assert.Equal(new[] { 5, 1, 0 }, TaskManager.I.taskHaveAmount);
             Assert.Equal("^c620FGather food^c00DF (10)", Play.Text(Hud + "TasksPanel/Task1/Text"));
             Assert.False(Play.Shown(Hud + "TasksPanel/Task2"));

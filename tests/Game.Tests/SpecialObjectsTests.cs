@@ -23,26 +23,11 @@ namespace Game.Tests
             Play.Do("click " + Windows + "StartPanel/OK", "click " + Windows + "StartMessage/OK");
         }
 
-        static void WaitFor(Func<bool> done)
-        {
-            for (int frame = 0; frame < 30 * 90 && !done(); frame++)
-            {
-                Engine.Frame();
-            }
-            Assert.True(done());
-            Assert.Equal(0, Engine.ExceptionCount);
-        }
-
-        static bool Idle()
-        {
-            return ActionsQueueManager.I.actionsQueue.Count == 0 && ActionsQueueManager.I.actionsInProgress.Count == 0;
-        }
-
         static void Work(string name)
         {
             Play.Do("click " + Objects + name);
-            Assert.False(Idle());
-            WaitFor(Idle);
+            Assert.False(Play.Idle());
+            WaitFor(Play.Idle);
             Play.Do("wait 0.1");
         }
 
@@ -59,6 +44,11 @@ namespace Game.Tests
         static T Object<T>(string name) where T : Component
         {
             return Play.Find<T>(Objects + name);
+        }
+
+        static void WaitFor(Func<bool> done)
+        {
+            Play.WaitFor(done, 90);
         }
 
         [Fact]
@@ -299,7 +289,7 @@ namespace Game.Tests
             WaitFor(() =>
             {
                 working += stones.uiItem.enabled ? 0 : 1;
-                return Idle();
+                return Play.Idle();
             });
             Assert.InRange(working, 3, 10);
             Assert.Equal("stoneheadge", stones.spriteObject.CurrentSprite.name);
