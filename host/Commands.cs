@@ -38,6 +38,15 @@ namespace Host
                     return Type(rest);
                 case "set":
                     return SetValue(rest);
+                case "key":
+                    KeyCode key;
+                    if (!Enum.TryParse(rest, out key))
+                    {
+                        return "no key " + rest;
+                    }
+                    Engine.PressKey(key);
+                    Engine.Frame();
+                    return "";
                 case "show":
                     return Show(rest);
                 case "scene":
@@ -73,10 +82,18 @@ namespace Host
 
         private static Transform Child(Transform parent, string name)
         {
+            int nth;
+            int hash = name.LastIndexOf('#');
+            if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out nth))
+            {
+                nth = 1;
+                hash = name.Length;
+            }
+            name = name.Substring(0, hash);
             for (int i = 0; i < parent.childCount; i++)
             {
                 Transform child = parent.GetChild(i);
-                if (child.gameObject.activeSelf && child.name == name)
+                if (child.gameObject.activeSelf && child.name == name && --nth == 0)
                 {
                     return child;
                 }

@@ -14,6 +14,7 @@ namespace Host
 
             AudioManager audio = Kit.Node<AudioManager>(null, "AudioManager");
             audio.musicSource = Kit.Node<AudioSource>(audio.gameObject, "Music");
+            audio.musicSource.loop = true;
             audio.soundSource = Kit.Node<AudioSource>(audio.gameObject, "Sound");
             Array ids = Enum.GetValues(typeof(AudioClipId));
             audio.clips = new AudioClip[ids.Length];

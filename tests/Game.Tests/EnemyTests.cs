@@ -147,7 +147,7 @@ namespace Game.Tests
             StartLevelSix();
             Play.Do("click " + Objects + "Obst_Pool_4", "wait 2.5", "click " + Lizard + "/Button", "click " + Snake + "/Button");
             Play.WaitFor(() => Play.Shown(Windows + "FinishPanel"));
-            Assert.Equal(new[] { 1, 1, 1 }, TaskManager.I.taskHaveAmount);
+            Assert.Equal(new[] { 1, 1, 1, 0 }, TaskManager.I.taskHaveAmount);
             Assert.True(Play.Shown(Objects + "Obst_HumanWarrior_5"));
             Assert.Equal(7, Player.I.MaxAvailableLevel);
         }

@@ -50,6 +50,12 @@ namespace Game.Tests
             Assert.False(Play.Shown(Windows + "StartMessage"));
             Assert.False(Play.Shown("GUI/Mission/MissionPanel"));
             Assert.True(Play.Shown(Hud + "BoostsPanel"));
+            Assert.True(Play.Shown(Hud + "TasksPanel/Task3"));
+            Assert.False(Play.Shown(Hud + "TasksPanel/Task4"));
+            Play.Do("key U");
+            Assert.False(Play.Shown("GUI/HUD"));
+            Play.Do("key U");
+            Assert.True(Play.Shown("GUI/HUD"));
             Assert.Equal("bottom_panel_show", Play.Find<Animation>(Hud + "BottomPanel").playedClipName);
         }
 
@@ -110,7 +116,7 @@ namespace Game.Tests
                     Assert.Contains(obj, obj.ObjectPathPoint.PointObjects);
                 }
                 Assert.Equal(data.env_objects.Count, EnvironmentManager.I.transform.childCount);
-                Assert.Equal(data.level_tasks.Select(a => (TaskType)a.task_type), TaskManager.I.taskType);
+                Assert.Equal(data.level_tasks.Select(a => (TaskType)a.task_type), TaskManager.I.taskType.Take(data.level_tasks.Count));
                 Assert.Equal(data.end_condition.end_condition_amount03, TaskManager.I.endCodtitionAmount03);
                 Assert.Equal(data.start_condition.food, Player.I.ResourcesHave.food);
                 Assert.Equal(1, Player.I.ResourcesHave.worker);

@@ -1,3 +1,4 @@
+using Host;
 using TimeManagerEngine;
 using UnityEngine;
 using UnityEngine.UI;
@@ -111,10 +112,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MusicTracksPlayStopAndResetWhenTheyEnd()
+        public void MusicTracksPlayStopAndSwitchWhileTheMenuMusicLoops()
         {
             const string Track = Windows + "MusicPanel/music_world1";
+            const string Other = Windows + "MusicPanel/music_world2";
             Play.NewPlayer("Ann");
+            Play.Do("wait 121");
+            Assert.True(AudioManager.I.musicSource.isPlaying);
             Play.Do("click MainMenu/BottomPanel/ExtrasButton", "click " + Windows + "ExtrasPanel/Music", "click " + Track);
             Assert.Equal("music_world1", AudioManager.I.musicSource.clip.name);
             Assert.Equal("extras_music_pause", Play.Find<Image>(Track).sprite.name);
@@ -123,13 +127,10 @@ namespace Game.Tests
             Assert.Equal("music_main_menu", AudioManager.I.musicSource.clip.name);
             Assert.Equal("extras_music_play", Play.Find<Image>(Track).sprite.name);
 
-            Play.Do("click " + Track, "wait 119");
+            Play.Do("click " + Track, "click " + Other, "click " + Track);
             Assert.Equal("music_world1", AudioManager.I.musicSource.clip.name);
-            Play.Do("wait 2");
-            Assert.Equal("music_main_menu", AudioManager.I.musicSource.clip.name);
-            Assert.Equal("extras_music_play", Play.Find<Image>(Track).sprite.name);
-            Play.Do("click " + Track);
-            Assert.Equal("music_world1", AudioManager.I.musicSource.clip.name);
+            Assert.Equal("extras_music_pause", Play.Find<Image>(Track).sprite.name);
+            Assert.Equal("extras_music_play", Play.Find<Image>(Other).sprite.name);
         }
 
         [Fact]
@@ -145,9 +146,9 @@ namespace Game.Tests
             Assert.Equal("Level 4", levels.GetChild(3).Find("Name").GetComponent<Text>().text);
             Assert.Equal("Guides/guide_01", Play.Find<Image>(Windows + "GuidesPanel/Picture").sprite.name);
 
-            Assert.True(levels.GetChild(2).GetComponent<Button>().Click());
+            Play.Do("click " + Windows + "GuidesPanel/Levels/GuideButton(Clone)#3");
             Assert.Equal("Guides/guide_03", Play.Find<Image>(Windows + "GuidesPanel/Picture").sprite.name);
-            Assert.False(levels.GetChild(3).GetComponent<Button>().Click());
+            Assert.Contains("does not respond", Commands.Execute("click " + Windows + "GuidesPanel/Levels/GuideButton(Clone)#4"));
             Play.Do("click " + Windows + "GuidesPanel/OK");
             Assert.False(Play.Shown(Windows + "GuidesPanel"));
 

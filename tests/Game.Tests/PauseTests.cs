@@ -57,7 +57,7 @@ namespace Game.Tests
             Assert.Equal(10, Player.I.ResourcesHave.food);
             Assert.Equal("10", Play.Text("GUI/HUD/ResourcesPanel/Food"));
             Assert.Equal(LevelDataManager.I.LevelData.objects.Count, ObjectsManager.I.objectsList.Count);
-            Assert.Equal(new[] { 0, 0, 0 }, TaskManager.I.taskHaveAmount);
+            Assert.Equal(new[] { 0, 0, 0, 0 }, TaskManager.I.taskHaveAmount);
         }
 
         [Fact]
@@ -74,6 +74,14 @@ namespace Game.Tests
             Assert.Equal(40, Player.I.SoundVolume);
             Assert.True(Play.Shown(Windows + "PausePanel"));
             Assert.Equal(0f, AppTimer.I.gameTimeScale);
+
+            Play.Do("click " + Pause + "Settings", "set " + Windows + "SettingsPanel/Fullscreen off", "click " + Windows + "ConfirmPanel/No");
+            Assert.True(Player.I.Fullscreen);
+            Assert.True(Play.Find<tk2dUIToggleButton>(Windows + "SettingsPanel/Fullscreen").IsOn);
+            Play.Do("set " + Windows + "SettingsPanel/Fullscreen off", "click " + Windows + "ConfirmPanel/Yes");
+            Assert.False(Player.I.Fullscreen);
+            Assert.False(Play.Shown(Windows + "ConfirmPanel"));
+            Assert.False(Play.Find<tk2dUIToggleButton>(Windows + "SettingsPanel/Fullscreen").IsOn);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Host;
 using TimeManagerEngine;
 using UnityEngine;
 using Xunit;
@@ -193,6 +194,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ContinueIntoALockedLevelGoesToTheMapWherePlayShowsTheLock()
+        {
+            Play.NewPlayer("Ann");
+            Play.StartLevel(10);
+            Play.Do("click " + Windows + "StartPanel/OK", "click " + Windows + "StartMessage/OK",
+                "click " + Objects + "Res_Food_3", "click " + Objects + "Obst_Stone01_4");
+            Play.WaitFor(Play.Idle);
+            Play.Do("click " + Objects + "Res_Food_5");
+            Play.WaitFor(() => Play.Shown(Windows + "FinishPanel"));
+            Play.Do("click " + Windows + "FinishPanel/Continue", "wait 2");
+            Start.RunUntilLoaded();
+            Assert.Equal("MetaMap", Engine.ActiveSceneName);
+            Assert.Equal(11, Player.I.CurrentLevel);
+            Play.Do("click MetaMap/Panel/PlayButton");
+            Assert.True(Play.Shown("MetaMap/Windows/LockMessagePanel"));
+        }
+
+        [Fact]
         public void TheQueueHoldsTenActionsBesideTheOneInProgressAndTheWorkerTakesThemInTurn()
         {
             Play.NewPlayer("Ann");
@@ -253,10 +272,10 @@ namespace Game.Tests
             Play.Do("click " + Objects + "Res_Food_3");
             Play.WaitFor(Play.Idle);
             Play.Do("click " + Objects + "Obst_Stone01_6");
-            Assert.Equal(new[] { 5, 0, 0 }, TaskManager.I.taskHaveAmount);
+            Assert.Equal(new[] { 5, 0, 0, 0 }, TaskManager.I.taskHaveAmount);
 
             Play.WaitFor(Play.Idle);
-            Assert.Equal(new[] { 5, 1, 0 }, TaskManager.I.taskHaveAmount);
+            Assert.Equal(new[] { 5, 1, 0, 0 }, TaskManager.I.taskHaveAmount);
             Assert.Equal("^c620FGather food^c00DF (10)", Play.Text(Hud + "TasksPanel/Task1/Text"));
             Assert.False(Play.Shown(Hud + "TasksPanel/Task2"));
             Assert.False(Play.Shown(Windows + "FinishPanel"));

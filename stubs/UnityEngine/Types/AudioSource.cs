@@ -1,4 +1,4 @@
-// Stand-in for Unity's AudioSource (Unity is not here): keeps clip, volume and play state; a played clip ends after its length, or by the next frame.
+// Stand-in for Unity's AudioSource (Unity is not here): keeps clip, volume, loop and play state; a played clip ends after its length, or by the next frame, unless it loops.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -9,10 +9,11 @@ namespace UnityEngine
 
         public AudioClip clip;
         public float volume = 1f;
+        public bool loop;
 
         public bool isPlaying
         {
-            get { return !m_Paused && m_PlayFrame >= 0 && (PlayClock.IsCurrent(m_PlayFrame) || (clip != null && Time.time < m_PlayTime + clip.length)); }
+            get { return !m_Paused && m_PlayFrame >= 0 && (PlayClock.IsCurrent(m_PlayFrame) || (clip != null && (loop || Time.time < m_PlayTime + clip.length))); }
         }
 
         public void Play()

@@ -81,6 +81,10 @@ namespace TimeManagerEngine
 
         public void StartPlayExtrasMusic(AudioClipId clipId)
         {
+            if (isExtrasMusicPlaying)
+            {
+                RaiseExtrasMusicStopPlaying();
+            }
             isExtrasMusicPlaying = true;
             Play(musicSource, clipId);
         }
@@ -101,10 +105,17 @@ namespace TimeManagerEngine
             if (isExtrasMusicPlaying && !musicSource.isPlaying)
             {
                 StopPlayExtrasMusic();
-                if (OnExtrasMusicStopPlaying != null)
-                {
-                    OnExtrasMusicStopPlaying();
-                }
+                RaiseExtrasMusicStopPlaying();
+            }
+        }
+
+        private void RaiseExtrasMusicStopPlaying()
+        {
+            Action handlers = OnExtrasMusicStopPlaying;
+            OnExtrasMusicStopPlaying = null;
+            if (handlers != null)
+            {
+                handlers();
             }
         }
 

@@ -5,6 +5,8 @@ namespace TimeManagerEngine
 {
     public class TaskManager : wqLocalSingletonBehaviour<TaskManager>
     {
+        public const int MAX_TASKS = 4;
+
         public TaskType[] taskType = new TaskType[0];
         public int[] taskAmount = new int[0];
         public int[] taskHaveAmount = new int[0];
@@ -20,9 +22,9 @@ namespace TimeManagerEngine
 
         public void LoadData(LDStartCondition startCondition, LDEndCondition endCondition, List<LDTask> tasks)
         {
-            taskType = new TaskType[tasks.Count];
-            taskAmount = new int[tasks.Count];
-            taskHaveAmount = new int[tasks.Count];
+            taskType = new TaskType[MAX_TASKS];
+            taskAmount = new int[MAX_TASKS];
+            taskHaveAmount = new int[MAX_TASKS];
             for (int i = 0; i < tasks.Count; i++)
             {
                 taskType[i] = (TaskType)tasks[i].task_type;

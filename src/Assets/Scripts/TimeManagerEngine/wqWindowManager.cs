@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -48,6 +49,19 @@ namespace TimeManagerEngine
 
         public void ChangeWndTo(string name, bool animateHide = true, bool animateShow = true, bool inContainer = true)
         {
+            if (animateHide)
+            {
+                StartCoroutine(ChangingWndTo(name, animateShow, inContainer));
+            }
+            else
+            {
+                ShowWnd(name, animateShow, true, inContainer);
+            }
+        }
+
+        private IEnumerator ChangingWndTo(string name, bool animateShow, bool inContainer)
+        {
+            yield return null;
             ShowWnd(name, animateShow, true, inContainer);
         }
 

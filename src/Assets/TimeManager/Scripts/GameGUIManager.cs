@@ -265,7 +265,7 @@ namespace TimeManagerEngine
             }
             if (mode == 0) //restart - true, next - false
             {
-                if (isRestart == true)
+                if (isRestart == true && (Player.I.levelUnlock[Player.I.CurrentLevel - 1] != 0 || Player.I.isGameBought))
                 {
                     Application.LoadLevel(Application.loadedLevel);
                 }

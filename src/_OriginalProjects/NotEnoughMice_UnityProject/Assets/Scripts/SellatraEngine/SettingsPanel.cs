@@ -98,6 +98,8 @@ namespace TimeManagerEngine
         private void OnFullscreenYes_Clicked()
         {
             hideElement.gameObject.SetActive(true);
+            Player.Instance.Fullscreen = fullScreenToggle.IsOn;
+            windowManager.ChangeWndTo("SettingsPanel");
         }
 
         private void OnFullscreenNo_Clicked()
