@@ -826,26 +826,6 @@ namespace TimeManagerEngine
                 {
                     return "game_hnt_altar";
                 }
-                case ObjectType.Obj_Castle:
-                    return "game_hnt_obj_castle";
-                case ObjectType.Obj_Tower:
-                    return "game_hnt_obj_tower";
-                case ObjectType.Obj_Statue:
-                    return "game_hnt_obj_statue";
-                case ObjectType.Obj_Wharf:
-                    return "game_hnt_obj_wharf";
-                case ObjectType.Obj_Stoneheadge:
-                    return "game_hnt_obj_stoneheadge";
-                case ObjectType.Obj_MagicTree:
-                    return "game_hnt_obj_magic_tree";
-                case ObjectType.Obj_DeadTree:
-                    return "game_hnt_obj_dead_tree";
-                case ObjectType.Obj_GardenTree:
-                    return "game_hnt_obj_garden_tree";
-                case ObjectType.Obj_Cableway:
-                    return "game_hnt_obj_cableway";
-                case ObjectType.Obst_Slepyhead:
-                    return "game_hnt_obj_slepyhead";
                 case ObjectType.Obst_Bees:
                 {
                     return "game_hnt_obstacle05";

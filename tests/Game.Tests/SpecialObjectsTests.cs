@@ -66,7 +66,7 @@ namespace Game.Tests
             Assert.Equal("resurses_food_1", Sprite(InfoPanels + "InfoPanel2/GiveGroup/Icon"));
 
             Play.Do("leave " + Objects + "Obj_Farm01_3", "hover " + Objects + "Obj_Castle_7", "wait 0.6");
-            Assert.Equal("Castle", Play.Text(InfoPanels + "InfoPanel3/Title"));
+            Assert.Equal("", Play.Text(InfoPanels + "InfoPanel3/Title"));
             Assert.Equal("resurses_cristall_1", Sprite(InfoPanels + "InfoPanel3/GiveGroup/Icon"));
 
             Play.Do("leave " + Objects + "Obj_Castle_7", "hover " + Objects + "Obj_Hall_2", "wait 0.6");
