@@ -33,7 +33,8 @@ namespace Game.Tests
             Assert.Equal("Then a storm came and swept away their homes.", Play.Find<UnityEngine.UI.Text>(text).text);
             Play.Do("click Screensaver/Screen1/Next", "click Screensaver/Screen1/Next");
             Assert.False(Play.Shown("Screensaver/Screen1"));
-            Play.Do("click Screensaver/Screen2/Next", "wait 5");
+            Assert.Equal("The king sent his best workers out into the valley.", Play.Find<UnityEngine.UI.Text>("Screensaver/Screen2/Texts/ComicText(Clone)").text);
+            Play.Do("click Screensaver/Screen2/Next", "click Screensaver/Screen2/Next", "click Screensaver/Screen2/Next", "wait 5");
             Assert.Equal("MetaMap", Engine.ActiveSceneName);
 
             Play.Do("click MetaMap/Panel/MenuButton", "wait 5", "click MainMenu/BottomPanel/PlayButton", "wait 5");
