@@ -13,28 +13,14 @@ namespace VelvoTec.Mission
 			Instance = this;
 		}
 
-		void OnDestroy()
-		{
-			if (Instance == this)
-			{
-				Instance = null;
-			}
-		}
-
 		public void OpenPanel()
 		{
-			if (panel != null)
-			{
-				panel.SetActive(true);
-			}
+			panel.SetActive(true);
 		}
 
 		public void ClosePanel()
 		{
-			if (panel != null)
-			{
-				panel.SetActive(false);
-			}
+			panel.SetActive(false);
 		}
 	}
 }

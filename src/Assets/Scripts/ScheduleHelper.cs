@@ -17,11 +17,6 @@ namespace TimeManagerEngine
 
 		public void ScheduleAction(Action action, float delay, bool useGameTime)
 		{
-			if (action == null)
-			{
-				return;
-			}
-
 			Task task = new Task();
 			task.action = action;
 			task.remainingTime = delay;
@@ -46,8 +41,7 @@ namespace TimeManagerEngine
 				return;
 			}
 
-			AppTimer timer = wqGlobalSingletonBehaviour<AppTimer>.I;
-			float gameDeltaTime = timer != null ? timer.gameDTime : Time.deltaTime;
+			float gameDeltaTime = wqGlobalSingletonBehaviour<AppTimer>.I.gameDTime;
 
 			foreach (Task task in tasks.ToArray())
 			{
@@ -63,10 +57,6 @@ namespace TimeManagerEngine
 				}
 
 				tasks.Remove(task);
-				if (task.action.Target is UnityEngine.Object target && !target)
-				{
-					continue;
-				}
 				task.action();
 			}
 		}

@@ -50,8 +50,7 @@ namespace TimeManagerEngine
             if (Player.I != null)
             {
                 Player.I.event_resourcesAmountChanged -= UpdateIcon;
-                if (BoostsManager.Inited)
-                    BoostsManager.I.event_boostUsed -= UpdateIcon;
+                BoostsManager.I.event_boostUsed -= UpdateIcon;
             }
         }
 

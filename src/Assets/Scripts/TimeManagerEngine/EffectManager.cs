@@ -15,11 +15,6 @@ namespace TimeManagerEngine
         public EffectBase CreateEffect(EffectType type, Vector3 position, Transform parent, bool autoPlay)
         {
             EffectBase prefab = prefabs.Find(a => a.type == type);
-            if (prefab == null)
-            {
-                return null;
-            }
-
             EffectBase effect = Instantiate(prefab, parent != null ? parent : transform);
             effect.transform.position = position;
             if (autoPlay)

@@ -12,7 +12,7 @@ namespace TimeManagerEngine
             {
                 if (instance == null)
                 {
-                    instance = FindObjectOfType<T>();
+                    instance = FindObjectOfType<T>() ?? instance;
                 }
                 return instance;
             }
@@ -36,10 +36,6 @@ namespace TimeManagerEngine
 
         protected virtual void OnDestroy()
         {
-            if (instance == this)
-            {
-                instance = null;
-            }
             DoDestroy();
         }
 

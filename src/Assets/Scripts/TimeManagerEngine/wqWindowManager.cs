@@ -22,11 +22,6 @@ namespace TimeManagerEngine
         public void ShowWnd(string name, bool animate = true, bool hidePrevious = false, bool inContainer = true)
         {
             wqWindowCustomClip wnd = FindWnd(name);
-            if (wnd == null)
-            {
-                return;
-            }
-
             if (hidePrevious)
             {
                 wqWindowCustomClip previous = TopWnd();
@@ -53,11 +48,6 @@ namespace TimeManagerEngine
 
         public void HideWnd(wqWindowCustomClip wnd, bool animate = true, bool showPrevious = false)
         {
-            if (wnd == null)
-            {
-                return;
-            }
-
             shownWindows.Remove(wnd);
             if (wnd.gameObject.activeSelf)
             {
@@ -125,13 +115,7 @@ namespace TimeManagerEngine
 
         private wqWindowCustomClip FindWnd(string name)
         {
-            Transform wndTransform = transform.Find(name);
-            wqWindowCustomClip wnd = wndTransform != null ? wndTransform.GetComponent<wqWindowCustomClip>() : null;
-            if (wnd == null)
-            {
-                Debug.LogWarning("wqWindowManager: no window '" + name + "'");
-            }
-            return wnd;
+            return transform.Find(name).GetComponent<wqWindowCustomClip>();
         }
     }
 }

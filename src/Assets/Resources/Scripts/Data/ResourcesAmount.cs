@@ -30,10 +30,7 @@ namespace TimeManagerEngine
 
 		public ResourcesAmount(ResourcesAmount other)
 		{
-			if (other != null)
-			{
-				AddResources(other);
-			}
+			AddResources(other);
 		}
 
 		public int this[int index]
@@ -111,11 +108,6 @@ namespace TimeManagerEngine
 
 		public void AddResources(ResourcesAmount other)
 		{
-			if (other == null)
-			{
-				return;
-			}
-
 			for (int i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
 			{
 				this[i] += other[i];
@@ -124,11 +116,6 @@ namespace TimeManagerEngine
 
 		public bool DecreaseResources(ResourcesAmount other, bool decreaseIfNotEnough)
 		{
-			if (other == null)
-			{
-				return true;
-			}
-
 			bool enough = true;
 			for (int i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
 			{
