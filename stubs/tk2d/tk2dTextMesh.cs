@@ -10,7 +10,6 @@ public class tk2dTextMesh : MonoBehaviour
     private string m_Text = string.Empty;
 
     public Color color = Color.white;
-    public int commitCount;
 
     public string text
     {
@@ -20,7 +19,6 @@ public class tk2dTextMesh : MonoBehaviour
 
     public void Commit()
     {
-        commitCount++;
     }
 
     public Bounds GetEstimatedMeshBoundsForString(string str)

@@ -47,13 +47,9 @@ namespace UnityEngine
         private static AsyncOperation s_AsyncOperation;
         private static string s_ActiveScene = "";
 
-        public static event Action Quitting;
-
         public static bool QuitRequested { get; private set; }
 
         public static int ExceptionCount { get; private set; }
-
-        public static Exception LastException { get; private set; }
 
         public static string ActiveSceneName
         {
@@ -141,11 +137,6 @@ namespace UnityEngine
             }
         }
 
-        public static void LoadScene(string name)
-        {
-            LoadSceneNow(name);
-        }
-
         public static void Frame()
         {
             s_FrameCount++;
@@ -222,21 +213,11 @@ namespace UnityEngine
             s_ActiveScene = "";
             QuitRequested = false;
             ExceptionCount = 0;
-            LastException = null;
         }
 
         internal static void RequestQuit()
         {
-            if (QuitRequested)
-            {
-                return;
-            }
             QuitRequested = true;
-            Action handlers = Quitting;
-            if (handlers != null)
-            {
-                handlers();
-            }
         }
 
         internal static string SceneNameAt(int index)
@@ -547,7 +528,6 @@ namespace UnityEngine
         private static void ReportException(Exception e)
         {
             ExceptionCount++;
-            LastException = e;
             Console.Error.WriteLine("Exception: " + e);
         }
 

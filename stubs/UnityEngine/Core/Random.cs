@@ -5,11 +5,6 @@ namespace UnityEngine
     {
         private static System.Random s_Random = new System.Random();
 
-        public static void InitState(int seed)
-        {
-            s_Random = new System.Random(seed);
-        }
-
         public static int Range(int min, int max)
         {
             if (max <= min)

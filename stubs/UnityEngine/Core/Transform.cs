@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine.Transform (Unity is not here): parent and children, local position, scale and angles; position follows the parents (no rotation).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_Parent;
         internal readonly List<Transform> m_Children = new List<Transform>();
@@ -190,11 +189,6 @@ namespace UnityEngine
         public void Translate(float x, float y, float z)
         {
             Translate(new Vector3(x, y, z));
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return new List<Transform>(m_Children).GetEnumerator();
         }
 
         internal virtual void CopyFrom(Transform source)

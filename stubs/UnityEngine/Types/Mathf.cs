@@ -6,7 +6,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Rad2Deg = 57.29578f;
-        public const float Deg2Rad = 0.0174532924f;
         public const float Epsilon = 1.401298E-45f;
 
         public static float Abs(float f)

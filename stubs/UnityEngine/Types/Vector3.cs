@@ -48,11 +48,6 @@ namespace UnityEngine
             get { return (float)Math.Sqrt(x * x + y * y + z * z); }
         }
 
-        public float sqrMagnitude
-        {
-            get { return x * x + y * y + z * z; }
-        }
-
         public void Normalize()
         {
             float m = magnitude;
