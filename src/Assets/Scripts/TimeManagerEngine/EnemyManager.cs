@@ -32,7 +32,6 @@ namespace TimeManagerEngine
         public event Action gremlinAchievement;
 
         public List<GameObject> prefabs = new List<GameObject>();
-        public List<EnemyInfo> enemies = new List<EnemyInfo>();
 
         private Dictionary<BaseObject, EnemyInfo> spawnedEnemies = new Dictionary<BaseObject, EnemyInfo>();
 
@@ -52,7 +51,6 @@ namespace TimeManagerEngine
                     point.isOneShot = pointData.isOneShot;
                     enemy.path.points.Add(point);
                 }
-                this.enemies.Add(enemy);
                 ScheduleHelper.I.ScheduleAction(() => Spawn(enemy), enemy.delay, true);
             }
         }
@@ -110,7 +108,6 @@ namespace TimeManagerEngine
         public void ClearAll()
         {
             spawnedEnemies.Clear();
-            enemies.Clear();
         }
     }
 }

@@ -48,7 +48,6 @@ namespace TimeManagerEngine
             endCodtitionAmount02 = 0;
             endCodtitionAmount03 = 0;
             isCompleted = false;
-            DDTaskManager.tasks.Clear();
         }
 
         public void HandleWorkFinished(ObjectType objType, ResourcesAmount reward)
