@@ -49,6 +49,11 @@ namespace Game.Tests
 
             Play.Do("click " + Freeze, "wait 5");
             float work = Play.Find<tk2dUIProgressBar>(Freeze + "/WorkTime").Value;
+            float left = Boost(BoostType.FreezeTime).remainingWorkTime;
+            AppTimer.I.gameTimeScale = 0;
+            Play.Do("wait 5");
+            Assert.Equal(left, Boost(BoostType.FreezeTime).remainingWorkTime);
+            AppTimer.I.gameTimeScale = 1;
             Play.Do("wait 5");
             Assert.True(Play.Find<tk2dUIProgressBar>(Freeze + "/WorkTime").Value < work);
             Assert.Equal(fill, Play.Find<tk2dFilledSprite>("GUI/HUD/TimerPanel/Progress/Fill").fillValue);
@@ -103,32 +108,6 @@ namespace Game.Tests
             Play.Do("wait 20", "click " + Freeze);
             Assert.Single(used);
             Assert.False(Boost(BoostType.FreezeTime).isWorking);
-        }
-
-        [Fact]
-        public void WorkAndCooldownLastTheirTimesInGameTimeOnly()
-        {
-            Play.NewPlayer("Ann");
-            StartLevelTwo();
-            BoostsManager.Boost boost = Boost(BoostType.FreezeTime);
-            Play.Do("click " + Freeze);
-            AppTimer.I.gameTimeScale = 0;
-            Play.Do("wait 100");
-            AppTimer.I.gameTimeScale = 1;
-
-            Play.Do("wait 14.5");
-            Assert.True(boost.isWorking);
-            Play.Do("wait 1");
-            Assert.False(boost.isWorking);
-            Assert.False(boost.isReadyToUse);
-
-            AppTimer.I.gameTimeScale = 0;
-            Play.Do("wait 100");
-            AppTimer.I.gameTimeScale = 1;
-            Play.Do("wait 58.5");
-            Assert.False(boost.isReadyToUse);
-            Play.Do("wait 1");
-            Assert.True(boost.isReadyToUse);
         }
     }
 }

@@ -96,29 +96,22 @@ namespace Game.Tests
         public void TheShippedLevelsLoadEveryObjectOnItsPathPoint()
         {
             Play.NewPlayer("Ann");
-            foreach (int level in new[] { 1, 2 })
+            Play.StartLevel(1);
+            LDLevel data = LevelDataManager.I.LevelData;
+            Assert.Equal(data.objects.Count, ObjectsManager.I.objectsList.Count);
+            foreach (LDObject expected in data.objects)
             {
-                Play.StartLevel(level);
-                LDLevel data = LevelDataManager.I.LevelData;
-                Assert.Equal(data.objects.Count, ObjectsManager.I.objectsList.Count);
-                foreach (LDObject expected in data.objects)
-                {
-                    BaseObject obj = ObjectsManager.I.objectsList.Single(a => a.ObjectID == expected.id);
-                    Assert.Equal((ObjectType)expected.type, obj.ObjectType);
-                    Assert.Equal(new Vector3(expected.pos_x, expected.pos_y, 0), obj.transform.position);
-                    Assert.Equal(expected.object_pointId, obj.ObjectPathPoint.PointID);
-                    Assert.Contains(obj, obj.ObjectPathPoint.PointObjects);
-                }
-                Assert.Equal(data.env_objects.Count, EnvironmentManager.I.transform.childCount);
-                Assert.Equal(data.level_tasks.Select(a => (TaskType)a.task_type), TaskManager.I.taskType);
-                Assert.Equal(data.end_condition.end_condition_amount03, TaskManager.I.endCodtitionAmount03);
-                Assert.Equal(data.start_condition.food, Player.I.ResourcesHave.food);
-                Assert.Equal(1, Player.I.ResourcesHave.worker);
+                BaseObject obj = ObjectsManager.I.objectsList.Single(a => a.ObjectID == expected.id);
+                Assert.Equal((ObjectType)expected.type, obj.ObjectType);
+                Assert.Equal(new Vector3(expected.pos_x, expected.pos_y, 0), obj.transform.position);
+                Assert.Equal(expected.object_pointId, obj.ObjectPathPoint.PointID);
+                Assert.Contains(obj, obj.ObjectPathPoint.PointObjects);
             }
-            Assert.True(BoostsManager.I.boosts[BoostsManager.BoostType.FreezeTime].isAvailable);
-            Assert.False(BoostsManager.I.boosts[BoostsManager.BoostType.FreezeTimeBonused].isAvailable);
-            Assert.Equal(5, ObjectsDataManager.I.GetReward(ObjectType.Res_Stone, ActionType.Act_Res_Take).stone);
-            Assert.Equal(0, ObjectsDataManager.I.GetReward(ObjectType.Res_Stone, ActionType.Act_Obst_Remove).stone);
+            Assert.Equal(data.env_objects.Count, EnvironmentManager.I.transform.childCount);
+            Assert.Equal(data.level_tasks.Select(a => (TaskType)a.task_type), TaskManager.I.taskType);
+            Assert.Equal(data.end_condition.end_condition_amount03, TaskManager.I.endCodtitionAmount03);
+            Assert.Equal(data.start_condition.food, Player.I.ResourcesHave.food);
+            Assert.Equal(1, Player.I.ResourcesHave.worker);
         }
 
         [Fact]

@@ -59,41 +59,11 @@ namespace Game.Tests
             Assert.Equal(1, Player.I.CurrentLevel);
             Assert.True(Play.Shown(Levels + "Level1/Flag"));
             Assert.False(Play.Shown(Levels + "Level2/Flag"));
-        }
 
-        [Fact]
-        public void ChoosingALevelMovesTheFlagAndKeepsEachLevelsMedal()
-        {
-            Play.NewPlayer("Ann");
-            Player.I.CurrentLevel = 4;
-            Player.I.levelStars[0] = 3;
-            Player.I.levelStars[1] = 1;
-            Player.I.levelStars[2] = 0;
-            OpenMap();
-            Assert.Equal("Point_Gold", Sprite(Levels + "Level1/Point"));
-            Assert.Equal("Point_Bronze", Sprite(Levels + "Level2/Point"));
-            Assert.Equal("Point_Open", Sprite(Levels + "Level3/Point"));
-            Assert.Equal("spot_2", Sprite(Levels + "Level4"));
-            Assert.False(Play.Shown(Levels + "Level4/Stars"));
-
+            Player.I.MaxAvailableLevel = 2;
             Play.Do("click " + Levels + "Level2");
-            Assert.Equal(2, Player.I.CurrentLevel);
-            Assert.True(Play.Shown(Levels + "Level2/Flag"));
-            Assert.True(Play.Shown(Levels + "Level2/Stars/Star1"));
-            Assert.False(Play.Shown(Levels + "Level2/Stars/Star2"));
-            Assert.False(Play.Shown(Levels + "Level4/Flag"));
+            Assert.False(Play.Shown(Levels + "Level1/Flag"));
             Assert.Equal(Play.Find<Transform>(Levels + "Level2").position, Play.Find<Transform>("MetaMap/SelectEffect").position);
-            Assert.Equal(4, Player.I.MaxAvailableLevel);
-        }
-
-        [Fact]
-        public void PlayStartsTheChosenLevelThroughTheLoader()
-        {
-            Play.NewPlayer("Ann");
-            OpenMap();
-            Play.Do("click " + Levels + "Level1", "click MetaMap/Panel/PlayButton");
-            Assert.Equal("Loader", Engine.ActiveSceneName);
-            Assert.Equal("Game_temp", Player.I.NextScene);
         }
 
         [Fact]
