@@ -44,14 +44,7 @@ namespace TimeManagerEngine
 
         public void ChangeWndTo(string name, bool animateHide = true, bool animateShow = true, bool inContainer = true)
         {
-            if (animateHide)
-            {
-                StartCoroutine(ChangingWndTo(name, animateShow, inContainer));
-            }
-            else
-            {
-                ShowWnd(name, animateShow, true, inContainer);
-            }
+            StartCoroutine(ChangingWndTo(name, animateShow, inContainer));
         }
 
         private IEnumerator ChangingWndTo(string name, bool animateShow, bool inContainer)
