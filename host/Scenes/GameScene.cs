@@ -64,7 +64,7 @@ namespace Host
             start.startPicturesAtlas = pictures;
             start.startPictureSprite = Kit.Sprite(start.gameObject, "Picture", "");
             start.Land = Kit.Text(start.gameObject, "Land");
-            start.tasks = new tk2dTextMesh[4];
+            start.tasks = new tk2dTextMesh[TaskManager.MAX_TASKS];
             for (int i = 0; i < start.tasks.Length; i++)
             {
                 start.tasks[i] = Kit.Text(Kit.Node(start.gameObject, "Task" + (i + 1), false), "Text");
@@ -123,7 +123,7 @@ namespace Host
 
             TasksPanel tasks = Kit.Node<TasksPanel>(hud, "TasksPanel");
             tasks.taskIconsAtlas = Kit.Node<tk2dSpriteCollectionData>(tasks.gameObject, "TaskIconsAtlas");
-            tasks.tasks = new tk2dTextMesh[4];
+            tasks.tasks = new tk2dTextMesh[TaskManager.MAX_TASKS];
             tasks.tasksTexts = new Text[tasks.tasks.Length];
             tasks.tasksIcons = new tk2dBaseSprite[tasks.tasks.Length];
             tasks.tasksEndEffect = new ParticleSystem[tasks.tasks.Length];
