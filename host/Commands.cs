@@ -250,6 +250,11 @@ namespace Host
             {
                 text.Append(" progress=").Append(progress.Value.ToString("0.##", CultureInfo.InvariantCulture));
             }
+            AudioSource audio = go.GetComponent<AudioSource>();
+            if (audio != null && audio.isPlaying)
+            {
+                text.Append(" playing ").Append(audio.clip.name);
+            }
             tk2dUIToggleButton toggle = go.GetComponent<tk2dUIToggleButton>();
             if (toggle != null)
             {

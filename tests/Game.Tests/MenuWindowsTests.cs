@@ -112,7 +112,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MusicTracksPlayStopAndSwitchWhileTheMenuMusicLoops()
+        public void MusicTracksPlayOnceAndSwitchWhileTheMenuMusicLoops()
         {
             const string Track = Windows + "MusicPanel/music_world1";
             const string Other = Windows + "MusicPanel/music_world2";
@@ -131,6 +131,14 @@ namespace Game.Tests
             Assert.Equal("music_world1", AudioManager.I.musicSource.clip.name);
             Assert.Equal("extras_music_pause", Play.Find<Image>(Track).sprite.name);
             Assert.Equal("extras_music_play", Play.Find<Image>(Other).sprite.name);
+
+            Play.Do("wait 119");
+            Assert.Equal("music_world1", AudioManager.I.musicSource.clip.name);
+            Play.Do("wait 2");
+            Assert.Equal("music_main_menu", AudioManager.I.musicSource.clip.name);
+            Assert.Equal("extras_music_play", Play.Find<Image>(Track).sprite.name);
+            Play.Do("wait 121");
+            Assert.True(AudioManager.I.musicSource.isPlaying);
         }
 
         [Fact]

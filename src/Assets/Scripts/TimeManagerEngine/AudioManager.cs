@@ -86,12 +86,14 @@ namespace TimeManagerEngine
                 RaiseExtrasMusicStopPlaying();
             }
             isExtrasMusicPlaying = true;
+            musicSource.loop = false;
             Play(musicSource, clipId);
         }
 
         public void StopPlayExtrasMusic()
         {
             isExtrasMusicPlaying = false;
+            musicSource.loop = true;
             Play(musicSource, currentMusic);
         }
 
