@@ -251,7 +251,7 @@ namespace Host
                 text.Append(" progress=").Append(progress.Value.ToString("0.##", CultureInfo.InvariantCulture));
             }
             AudioSource audio = go.GetComponent<AudioSource>();
-            if (audio != null && audio.isPlaying)
+            if (audio != null && audio.isPlaying && audio.clip != null)
             {
                 text.Append(" playing ").Append(audio.clip.name);
             }

@@ -14,7 +14,7 @@ namespace TimeManagerEngine
 			Handleevent_resourcesAmountChanged(Player.Instance.ResourcesHave);
 		}
 
-		void OnDestory()
+		void OnDestroy()
 		{
 			Player.Instance.event_resourcesAmountChanged -= Handleevent_resourcesAmountChanged;
 		}

@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Host;
+using Newtonsoft.Json.Linq;
 using TimeManagerEngine;
 using UnityEngine;
 using Xunit;
@@ -95,6 +99,9 @@ namespace Game.Tests
             StartLevelSix();
             Play.Do("wait 4.1");
             Chest chest = Play.Find<Chest>(Enemies + "Chest_2");
+            Assert.Contains("Chest_2", Play.Show("Managers/EnemyManager"));
+            Play.Do(OpenPause, ClosePause);
+            Assert.Equal("Run", chest.animator.currentStateName);
             Vector3 start = chest.transform.position;
             Play.Do("click " + Enemies + "Chest_2/Button", "click " + Enemies + "Chest_2/Button");
             Assert.NotEqual(start, chest.transform.position);
@@ -109,6 +116,43 @@ namespace Game.Tests
             Assert.InRange(have.wood, 3, 6);
             Assert.InRange(have.stone, 3, 6);
             Assert.InRange(have.gem, 3, 6);
+        }
+
+        [Fact]
+        public void EnemiesThatEnterByAOneShotPointPatrolThereAndBackOnceThenLeaveByIt()
+        {
+            string save = Play.NewPlayer("Ann");
+            string assets = Play.NewSave();
+            foreach (string folder in new[] { "Config", "Localization" })
+            {
+                Directory.CreateSymbolicLink(Path.Combine(assets, folder), Path.Combine(Start.StreamingAssets, folder));
+            }
+            Directory.CreateDirectory(Path.Combine(assets, "Levels"));
+            JObject level = JObject.Parse(File.ReadAllText(Path.Combine(Start.StreamingAssets, "Levels", "level_06.txt")));
+            foreach (JToken enemy in level["enemies"].Where(a => (int)a["id"] != 3))
+            {
+                JArray points = (JArray)enemy["path"]["points"];
+                points[0]["isOneShot"] = true;
+                points.RemoveAt(points.Count - 1);
+            }
+            File.WriteAllText(Path.Combine(assets, "Levels", "level_06.txt"), level.ToString());
+            Engine.SetPaths(assets, save);
+            Play.StartLevel(6);
+            Play.Do("click " + Windows + "StartPanel/OK", "click " + Windows + "StartMessage/OK", "wait 4.5");
+            EnemyUnit snake = Play.Find<EnemyUnit>(Snake);
+            Chest chest = Play.Find<Chest>(Enemies + "Chest_2");
+            Vector3 spawn = snake.info.path.points[0].point.PointPosition + BaseMoveableObject.WorkersLayer;
+            Vector3 last = snake.transform.position;
+            Play.WaitFor(() =>
+            {
+                if (snake != null)
+                {
+                    last = snake.transform.position;
+                }
+                return snake == null && chest == null;
+            }, 120);
+            Assert.Equal(spawn, last);
+            Assert.Equal(0, TaskManager.I.taskHaveAmount[0]);
         }
 
         [Fact]

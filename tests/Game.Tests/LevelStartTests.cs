@@ -93,6 +93,16 @@ namespace Game.Tests
             Assert.False(Play.Shown(Hud + "TimerPanel/Star1"));
             Assert.True(Play.Shown(Hud + "TimerPanel/Star2"));
 
+            Transform timer = Play.Find<Transform>(Hud + "TimerPanel");
+            Vector3 shown = timer.localPosition;
+            GameGUIManager.I.useTweens = true;
+            GameGUIManager.I.topPanels_show = shown.y;
+            GameGUIManager.I.topPanels_hide = shown.y + 100;
+            GameGUIManager.I.Hide();
+            Assert.Equal(shown.y + 100, timer.localPosition.y);
+            GameGUIManager.I.Show();
+            Assert.Equal(shown, timer.localPosition);
+
             Player.I.HigthComplexity = false;
             Play.StartLevel(1);
             Assert.False(Play.Shown(Hud + "TimerPanel"));
@@ -140,6 +150,37 @@ namespace Game.Tests
             PathInfo throughStone = graph.CalculatePath(house, graph.GetPoint(8), true);
             Assert.Equal(new[] { 2, 3, 10, 7, 8 }, throughStone.Select(a => a.PointID));
             Assert.True(throughStone.ContainsObstacle);
+
+            BaseObject target = null;
+            PathInfo found = null;
+            Assert.False(EnemyUnit.FindTargetObject(house, ObjectType.Obj_BuildingPlace, ref target, ref found));
+            Assert.Null(target);
+        }
+
+        [Fact]
+        public void HighlightingSeveralPathsMarksEveryPathAndBlinksEachObstacle()
+        {
+            Play.NewPlayer("Ann");
+            StartLevelOne();
+            PathGraph graph = PathGraph.I;
+            PathInfo throughStone = graph.CalculatePath(graph.GetPoint(2), graph.GetPoint(8), true);
+            PathInfo throughFood = graph.CalculatePath(graph.GetPoint(2), graph.GetPoint(9), true);
+            Transform points = PathesHighlighter.I.transform;
+            System.Func<int> shown = () => Enumerable.Range(0, points.childCount).Count(i => points.GetChild(i).gameObject.activeSelf);
+            PathesHighlighter.I.HighlightPathes(new System.Collections.Generic.List<PathInfo> { throughStone });
+            int stonePoints = shown();
+            PathesHighlighter.I.HighlightPathes(new System.Collections.Generic.List<PathInfo> { throughFood });
+            int foodPoints = shown();
+
+            tk2dBaseSprite stone = Play.Find<tk2dBaseSprite>("Objects/Obst_Stone01_6");
+            Color stoneColor = stone.color;
+            PathesHighlighter.I.HighlightPathes(new System.Collections.Generic.List<PathInfo> { throughStone, throughFood });
+            Assert.Equal(stonePoints + foodPoints, shown());
+            Play.Do("wait 0.2");
+            Assert.NotEqual(stoneColor, stone.color);
+            Play.Do("wait 3");
+            Assert.Equal(0, shown());
+            Assert.Equal(stoneColor, stone.color);
         }
 
         [Fact]

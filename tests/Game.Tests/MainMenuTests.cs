@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using TimeManagerEngine;
 using UnityEngine;
@@ -22,6 +23,17 @@ namespace Game.Tests
 
             Play.Do("type " + Windows + "NewPlayerPanel/NameInput Ann", "click " + Windows + "NewPlayerPanel/OK");
             Assert.False(Play.Shown(Windows + "NewPlayerPanel"));
+            Assert.Equal("Hello, Ann", Play.Text("MainMenu/WelcomeLabel"));
+        }
+
+        [Fact]
+        public void ASaveThatCannotBeReadStartsAsAFirstStartAndIsWrittenAnew()
+        {
+            string save = Play.NewSave();
+            File.WriteAllText(Path.Combine(save, "player_config_v1.dat"), "not a save");
+            Play.NewPlayer("Ann", save);
+
+            Play.Boot(save);
             Assert.Equal("Hello, Ann", Play.Text("MainMenu/WelcomeLabel"));
         }
 

@@ -56,7 +56,7 @@ namespace Game.Tests
             Assert.Equal(30, Player.I.SoundVolume);
             Assert.Equal(50, Player.I.MusicVolume);
             Assert.True(Player.I.Fullscreen);
-            Assert.True(Player.I.HigthComplexity);
+            Assert.False(Player.I.HigthComplexity);
 
             Play.Boot(save);
             Assert.Equal(30, Player.I.SoundVolume);

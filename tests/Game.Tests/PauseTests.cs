@@ -89,6 +89,7 @@ namespace Game.Tests
         {
             Play.NewPlayer("Ann");
             StartLevelOne();
+            tk2dTextMesh food = Play.Find<tk2dTextMesh>("GUI/HUD/ResourcesPanel/Food");
             Play.Do(OpenPause, "click " + Pause + "Map");
             Assert.Equal("Exit to map", Play.Text(Confirm + "Title"));
             Play.Do("click " + Confirm + "No");
@@ -98,6 +99,8 @@ namespace Game.Tests
             Assert.Equal("MetaMap", Player.I.NextScene);
             Start.RunUntilLoaded();
             Assert.Equal("MetaMap", Engine.ActiveSceneName);
+            Player.I.AddResources(new ResourcesAmount { food = 5 }, Vector3.zero);
+            Assert.Equal("10", food.text);
 
             StartLevelOne();
             Play.Do(OpenPause, "click " + Pause + "Menu");

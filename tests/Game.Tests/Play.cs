@@ -58,9 +58,9 @@ namespace Game.Tests
             return Commands.Find(path) != null;
         }
 
-        public static string NewPlayer(string name)
+        public static string NewPlayer(string name, string saveFolder = null)
         {
-            string save = Boot();
+            string save = Boot(saveFolder);
             Do("type MainMenu/Windows/NewPlayerPanel/NameInput " + name, "click MainMenu/Windows/NewPlayerPanel/OK");
             return save;
         }

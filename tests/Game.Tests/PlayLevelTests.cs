@@ -63,6 +63,18 @@ namespace Game.Tests
 
             Play.Do("leave " + Objects + "Res_Food_3", "wait 0.1");
             Assert.False(Play.Shown(InfoPanels + "InfoPanel1"));
+
+            InfoPanel three = InfoPanelManager.I.panels[2];
+            three.Show("game_hnt_need", "game_hnt_need", "game_hnt_give", new ResourcesAmount { food = 1, wood = 2, stone = 3 }, new ResourcesAmount(), "");
+            three.Show("game_hnt_need", "game_hnt_need", "game_hnt_give", new ResourcesAmount { wood = 4 }, new ResourcesAmount(), "");
+            Assert.Equal("4", Play.Text(InfoPanels + "InfoPanel3/NeedGroup/Value1"));
+            Assert.False(Play.Shown(InfoPanels + "InfoPanel3/NeedGroup/Icon2"));
+            Assert.False(Play.Shown(InfoPanels + "InfoPanel3/NeedGroup/Value3"));
+            InfoPanelManager.I.panels[0].Show("game_hnt_need", "game_hnt_need", "game_hnt_give", new ResourcesAmount { food = 1, wood = 2 }, new ResourcesAmount(), "");
+            Assert.Equal("1", Play.Text(InfoPanels + "InfoPanel1/NeedGroup/Value1"));
+
+            Play.StartLevel(1);
+            Play.Do("wait 0.1");
         }
 
         [Fact]

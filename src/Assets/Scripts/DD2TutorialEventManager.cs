@@ -18,6 +18,12 @@ public class DD2TutorialEventManager : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        DDObjectsPool.LizardActivate -= DDTutorialEvent;
+        DDObjectsPool.ClawActivate -= DDTutorialEvent;
+    }
+
     /// <summary>
     /// Способ отправки сообщений сообщения в обучение, часть мини игр и скриптов работает с помощью этого метода
     /// </summary>

@@ -35,14 +35,14 @@ public class HighlightAnimation : MonoBehaviour
         _highlightingNow = true;
 
         Color32 color;
-        float newAlpha = 0;
+        float newAlpha = ((Color32)HighlightSprite.color).a;
         while (_highlightingNow)
         {
             color = HighlightSprite.color;
 
             if (_isIncHighlight)
             {
-                newAlpha = color.a + Time.deltaTime * HighlightSpeed;
+                newAlpha = newAlpha + Time.deltaTime * HighlightSpeed;
                 if (newAlpha >= _highlightAlphaSize)
                 {
                     _isIncHighlight = false;
@@ -50,7 +50,7 @@ public class HighlightAnimation : MonoBehaviour
             }
             else
             {
-                newAlpha = Mathf.Max(0, color.a - Time.deltaTime * HighlightSpeed);
+                newAlpha = Mathf.Max(0, newAlpha - Time.deltaTime * HighlightSpeed);
                 if (newAlpha == 0)
                 {
                     _isIncHighlight = true;

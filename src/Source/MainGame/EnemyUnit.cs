@@ -42,6 +42,7 @@ namespace TimeManagerEngine
 
             base.Start();
             
+            wqGlobalSingletonBehaviour<AppTimer>.I.event_GameTimeScaleChanged -= HandleGameTimeScaleChanged;
             wqGlobalSingletonBehaviour<AppTimer>.I.event_GameTimeScaleChanged += HandleGameTimeScaleChanged;
 
             LookAt(transform.position + spawnPoint);
@@ -98,6 +99,10 @@ namespace TimeManagerEngine
             if (wqLocalSingletonBehaviour<ActionsQueueManager>.Inited)
             {
                 wqLocalSingletonBehaviour<ActionsQueueManager>.I.RemoveAction(ActionType.Act_Obj_Demolish, this);
+            }
+            if (wqGlobalSingletonBehaviour<AppTimer>.Inited)
+            {
+                wqGlobalSingletonBehaviour<AppTimer>.I.event_GameTimeScaleChanged -= HandleGameTimeScaleChanged;
             }
         }
 
@@ -185,6 +190,7 @@ namespace TimeManagerEngine
                         this.StopCoroutine(this.coroutine_RunToNextPoint);
                     }
                     RunToSpawnPoint();
+                    yield break;
                 }
             }
 
@@ -272,12 +278,11 @@ namespace TimeManagerEngine
                 {
                     if (obj.ObjectType == objectType)
                     {
-                        objectFinded = true;
                         poolCont.Add(obj);
                         _blockedpath = wqLocalSingletonBehaviour<PathGraph>.I.CalculatePath(ObjectPathPoint, obj.ObjectPathPoint, true);
-                        pathToPoolPoints.Add(_blockedpath, obj);
                         if (_blockedpath != null)
                         {
+                            pathToPoolPoints.Add(_blockedpath, obj);
                             poolBlockedPaths.Add(_blockedpath);
                         }
 

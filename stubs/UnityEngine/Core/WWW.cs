@@ -3,7 +3,7 @@ using UnityEngine.Networking;
 
 namespace UnityEngine
 {
-    public class WWW : YieldInstruction
+    public class WWW : YieldInstruction, System.IDisposable
     {
         private readonly byte[] m_Bytes;
         private readonly string m_Error;
@@ -34,6 +34,10 @@ namespace UnityEngine
         public string text
         {
             get { return LocalFile.Decode(m_Bytes); }
+        }
+
+        public void Dispose()
+        {
         }
 
         public Texture2D texture

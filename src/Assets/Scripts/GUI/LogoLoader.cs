@@ -25,6 +25,7 @@ namespace TimeManagerEngine
 
                 yield return www;
                 logoRender.material.mainTexture = www.texture;
+                www.Dispose();
             }
             else
             {

@@ -19,7 +19,7 @@ namespace TimeManagerEngine
 
         public void UpdateTimer(TimeSpan t)
         {
-            timerLabel.text = string.Format("{0:D2}:{1:D2}", t.Minutes, t.Seconds + 1);
+            timerLabel.text = string.Format("{0:D2}:{1:D2}", t.Minutes + (t.Seconds + 1) / 60, (t.Seconds + 1) % 60);
 
             if (t.Seconds < 0)
             {

@@ -48,6 +48,7 @@ namespace TimeManagerEngine
 			
 			temp();
 
+			wqGlobalSingletonBehaviour<AppTimer>.I.event_GameTimeScaleChanged -= HandleGameTimeScaleChanged;
 			wqGlobalSingletonBehaviour<AppTimer>.I.event_GameTimeScaleChanged += HandleGameTimeScaleChanged;
 		}
 
@@ -165,6 +166,7 @@ namespace TimeManagerEngine
 						this.StopCoroutine(this.coroutine_RunToNextPoint);
 					}
 					RunToSpawnPoint();
+					yield break;
 				}
 			}
 

@@ -16,6 +16,12 @@ public class DDTutorialEventManager : MonoBehaviour
         
     }
 
+    void OnDestroy()
+    {
+        DDObjectsPool.LizardActivate -= DDTutorialEvent;
+        DDObjectsPool.ClawActivate -= DDTutorialEvent;
+    }
+
     /// <summary>
     /// Способ отправки сообщений сообщения в обучение, часть мини игр и скриптов работает с помощью этого метода
     /// </summary>

@@ -151,7 +151,7 @@ namespace TimeManagerEngine
             {
                 leftButtonsPanelAnim.transform.DOLocalMoveY(topPanels_show, timeShow).SetEase(tweenType);
                 resourcesPanelAnim.transform.DOLocalMoveY(topPanels_show, timeShow).SetEase(tweenType);
-                timerPanelAnim.transform.DOLocalMoveX(topPanels_show, timeShow).SetEase(tweenType);
+                timerPanelAnim.transform.DOLocalMoveY(topPanels_show, timeShow).SetEase(tweenType);
                 bottomPanelAnim.transform.DOLocalMoveY(bottomPanels_show, timeShow).SetEase(tweenType);
                 if (boosters == true)
                 {

@@ -93,9 +93,15 @@ namespace TimeManagerEngine
                 }
             }
 
+            for (i = 0; i < needIcons.Length; i++)
+            {
+                needIcons[i].gameObject.SetActive(i < resIndexes.Count);
+                needValues[i].gameObject.SetActive(i < resIndexes.Count);
+            }
+
             if (resIndexes.Count > 0)
             {
-                for (i = 0; i < resIndexes.Count; i++)
+                for (i = 0; i < resIndexes.Count && i < needIcons.Length; i++)
                 {
                     needIcons[i].SetIcon((ResourceType)resIndexes[i]);
                     needValues[i].text = need[resIndexes[i]].ToString();
@@ -178,6 +184,14 @@ namespace TimeManagerEngine
 
 
             this.gameObject.SetActive(false);
+        }
+
+        private void OnDestroy()
+        {
+            if (resourcesChangedEventHandlerAssigned)
+            {
+                Player.I.event_resourcesAmountChanged -= UpdatePanel;
+            }
         }
 
         private void UpdatePanel(ResourcesAmount ra = null)

@@ -55,5 +55,13 @@ namespace TimeManagerEngine
 			_button.image.sprite = playSprite;
 			isPlaing = false;
 		}
+
+		private void OnDestroy()
+		{
+			if (AudioManager.Inited)
+			{
+				AudioManager.Instance.OnExtrasMusicStopPlaying -= OnCurrentMusicStopPlaing;
+			}
+		}
 	}
 }

@@ -82,7 +82,7 @@ namespace TimeManagerEngine
 
 		void OnValidate()
 		{
-			if(workPointParent == null && workPoints[0] != null && workPoints[0].visualPoint != null)
+			if(workPointParent == null && workPoints.Count > 0 && workPoints[0] != null && workPoints[0].visualPoint != null)
 			{
 				workPointParent = workPoints[0].visualPoint.parent;
 			}

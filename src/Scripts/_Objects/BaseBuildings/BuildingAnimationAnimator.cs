@@ -19,6 +19,7 @@ namespace TimeManagerEngine
 		{
 			Animator animator = GetComponent<Animator>();
 			animator.Play(stateName);
+			yield return null;
 
 			while(animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
 			{

@@ -64,6 +64,7 @@ public class LocalizationManager : wqGlobalSingletonBehaviour<LocalizationManage
 		    yield return www;
 
 		    content = www.text;
+		    www.Dispose();
 
 		}
 		else
@@ -133,6 +134,7 @@ public class LocalizationManager : wqGlobalSingletonBehaviour<LocalizationManage
                         if (tempSeparator != -1)
                         {
                             text += "\n" + content.Substring(0, tempSeparator);
+                            content = content.Remove(0, tempSeparator + 1);
                         }
                         text = text.Replace("@", string.Empty);
                     }
@@ -195,6 +197,9 @@ public class LocalizationManager : wqGlobalSingletonBehaviour<LocalizationManage
                 }
             }
         }
+
+        foreach (LocalizationItem item in FindObjectsOfType<LocalizationItem>())
+            item.StringId = item.StringId;
 	}
 
 }

@@ -25,25 +25,33 @@ public class PlayerProfile {
 		if (File.Exists(Application.persistentDataPath + "/player_config_v1.dat")) {
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open (Application.persistentDataPath + "/player_config_v1.dat", FileMode.Open);
-			data = (GameData)bf.Deserialize(file);
-			file.Close();
-		} else {
-			data = new GameData();
-			data.musicVolume = 50;
-			data.soundVolume = 50;
-			data.fullscreen = true;
-			data.selectedId = "";
-			data.isBannerEnabled = true;
-			data.ids = new System.Collections.Generic.Dictionary<string, PlayerData>();
-			data.easy = new System.Collections.Generic.Dictionary<string, PlayerData>();
+			try {
+				data = (GameData)bf.Deserialize(file);
+				return;
+			} catch (System.Exception e) when (e is System.Runtime.Serialization.SerializationException || e is System.InvalidCastException) {
+			} finally {
+				file.Close();
+			}
 		}
+		data = new GameData();
+		data.musicVolume = 50;
+		data.soundVolume = 50;
+		data.fullscreen = true;
+		data.selectedId = "";
+		data.isBannerEnabled = true;
+		data.ids = new System.Collections.Generic.Dictionary<string, PlayerData>();
+		data.easy = new System.Collections.Generic.Dictionary<string, PlayerData>();
 	}
 
 	public void Save() {
 		BinaryFormatter bf = new BinaryFormatter();
-		FileStream file = File.Create(Application.persistentDataPath + "/player_config_v1.dat");
-		bf.Serialize(file, data);
-		file.Close();
+		FileStream file = File.Create(Application.persistentDataPath + "/player_config_v1.dat.tmp");
+		try {
+			bf.Serialize(file, data);
+		} finally {
+			file.Close();
+		}
+		File.Move(Application.persistentDataPath + "/player_config_v1.dat.tmp", Application.persistentDataPath + "/player_config_v1.dat", true);
 
 	}
 }

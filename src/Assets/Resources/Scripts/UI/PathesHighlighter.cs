@@ -25,7 +25,12 @@ namespace TimeManagerEngine
 			if (pathes == null)
 				return;
 			foreach (PathInfo path in pathes)
+			{
+				if (highlightingCoroutine != null)
+					StopCoroutine(highlightingCoroutine);
+				highlightingCoroutine = null;
 				HighlightPath(path);
+			}
 		}
 
 		public void Reset()

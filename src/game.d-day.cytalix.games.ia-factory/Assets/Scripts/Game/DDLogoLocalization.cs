@@ -55,6 +55,12 @@ namespace DDay.Localization
 
                 yield return w;
 
+                if (!string.IsNullOrEmpty(w.error))
+                {
+                    w.Dispose();
+                    yield break;
+                }
+
                 Texture2D tmp = new Texture2D(w.texture.width, w.texture.height, TextureFormat.ARGB32, false);
 
                 // Copy the image from the WWW to the tempTexture
@@ -96,6 +102,7 @@ namespace DDay.Localization
                         meshRenderer.material.mainTexture = tmp;
                     }
                 }
+                w.Dispose();
             }
             else
             {

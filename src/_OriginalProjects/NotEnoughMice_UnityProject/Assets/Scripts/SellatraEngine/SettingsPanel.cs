@@ -50,7 +50,8 @@ namespace TimeManagerEngine
                 systemCursorToggle.IsOn = systemCursorCachedValue;
             }
 
-            higthComplexityToggle.IsOn = Player.Instance.HigthComplexity;
+            higthComplexityCachedValue = Player.Instance.HigthComplexity;
+            higthComplexityToggle.IsOn = higthComplexityCachedValue;
             soundVolumeCachedValue = Player.Instance.SoundVolume;
             musicVolumeCachedValue = Player.Instance.MusicVolume;
 
@@ -148,6 +149,9 @@ namespace TimeManagerEngine
             Player.Instance.SoundVolume = soundVolumeCachedValue;
             Player.Instance.MusicVolume = musicVolumeCachedValue;
             Player.Instance.Fullscreen = fullscreenCachedValue;
+            Player.Instance.HigthComplexity = higthComplexityCachedValue;
+            systemCursorToggle.IsOn = systemCursorCachedValue;
+            OnToggleSystemCursor_Changed(systemCursorToggle);
             Player.Instance.Save();
 
             if (Application.loadedLevelName.Equals("MainMenu") ||
