@@ -45,13 +45,14 @@ public class PlayerProfile {
 
 	public void Save() {
 		BinaryFormatter bf = new BinaryFormatter();
-		FileStream file = File.Create(Application.persistentDataPath + "/player_config_v1.dat.tmp");
+		string path = Application.persistentDataPath + "/player_config_v1.dat";
+		FileStream file = File.Create(path + ".tmp");
 		try {
 			bf.Serialize(file, data);
 		} finally {
 			file.Close();
 		}
-		File.Move(Application.persistentDataPath + "/player_config_v1.dat.tmp", Application.persistentDataPath + "/player_config_v1.dat", true);
+		File.Move(path + ".tmp", path, true);
 
 	}
 }
