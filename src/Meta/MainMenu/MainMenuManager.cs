@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Cyrifen.TimeManagerEngine;
-using TimeManagerEngine.GlobalData;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,5 +1,3 @@
-using Cyrifen.TimeManagerEngine;
-using TimeManagerEngine.GlobalData;
 using UnityEngine;
 
 namespace TimeManagerEngine{

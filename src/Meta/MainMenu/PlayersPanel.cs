@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Cyrifen.TimeManagerEngine;
-using TimeManagerEngine.GlobalData;
-using TimeManagerEngine.Localization;
 using UnityEngine;
 
 namespace TimeManagerEngine

@@ -1,5 +1,4 @@
 using System.Linq;
-using Valdavio;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using System;
-using Valdavio;
 using UnityEngine;
 
 namespace TimeManagerEngine

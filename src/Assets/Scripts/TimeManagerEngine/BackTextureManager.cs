@@ -1,9 +1,7 @@
 using System.Collections;
 using System.IO;
 using System.Linq;
-using NewClientConnection;
 using Newtonsoft.Json;
-using Valdavio;
 using UnityEngine;
 
 namespace TimeManagerEngine

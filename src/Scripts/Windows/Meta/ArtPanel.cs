@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using TimeManagerEngine.GlobalData;
 using UnityEngine;
 using UnityEngine.UI;
 using Image = UnityEngine.UI.Image;

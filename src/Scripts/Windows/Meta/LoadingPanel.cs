@@ -1,4 +1,3 @@
-using Cyrifen.TimeManagerEngine;
 using UnityEngine;
 using UnityEngine.UI;
 

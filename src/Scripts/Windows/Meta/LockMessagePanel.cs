@@ -1,4 +1,3 @@
-using TimeManagerEngine.Localization;
 using UnityEngine;
 
 namespace TimeManagerEngine{

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using TimeManagerEngine.GlobalData;
 using UnityEngine;
 
 namespace TimeManagerEngine{

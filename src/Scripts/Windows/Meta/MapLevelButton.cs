@@ -1,4 +1,3 @@
-using TimeManagerEngine.GlobalData;
 using UnityEngine;
 
 namespace TimeManagerEngine{

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using wq.Example.Tween;
 
 namespace TimeManagerEngine
 {

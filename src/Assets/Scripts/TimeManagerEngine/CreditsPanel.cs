@@ -1,6 +1,5 @@
 using UnityEngine;
 using TimeManagerEngine;
-using wq.Example.Tween;
 
 namespace TimeManagerEngine
 {

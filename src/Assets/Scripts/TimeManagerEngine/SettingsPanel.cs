@@ -1,7 +1,6 @@
 namespace TimeManagerEngine
 {
     using UnityEngine;
-    using PriveliaGames;
     using UnityEngine.Events;
     using UnityEngine.SceneManagement;
 

@@ -3,7 +3,6 @@ namespace TimeManagerEngine
     using System;
     using System.Collections.Generic;
     using UnityEngine;
-    using wq.Example.Tween;
 
     [ExecuteInEditMode]
     public class ActionPanelsManager : wqLocalSingletonBehaviour<ActionPanelsManager>
