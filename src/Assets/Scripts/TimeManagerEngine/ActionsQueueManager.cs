@@ -130,16 +130,16 @@ namespace TimeManagerEngine
                     {
                         housesWithPathes.Add(a.Value, a.Key);
                     });
-                    foreach (var pair in housesWithPathes.Keys.SortBy((a, b) => housesWithPathes[a].length < housesWithPathes[b].length).ToList())
+                    foreach (var house in housesWithPathes.Keys.SortBy((a, b) => housesWithPathes[a].length < housesWithPathes[b].length).ToList())
                     {
-                        while (pair.haveFreeWorkers && curAction.usedWorkesCountByType[pair.workerType] < curAction.cost[pair.workerType] && curAction.target != null)
+                        while (house.haveFreeWorkers && curAction.usedWorkesCountByType[house.workerType] < curAction.cost[house.workerType] && curAction.target != null)
                         {
-                            if (pair.workerType == ResourceType.Res_Humorist)
+                            if (house.workerType == ResourceType.Res_Humorist)
                             {
                                 wqGlobalSingletonBehaviour<AudioManager>.I.PlaySound(AudioClipId.sound_humorist_start_walk);
                             }
-                            curAction.usedWorkers.Add(pair.SendWorker(curAction.target, curAction.action));
-                            curAction.usedWorkesCountByType[pair.workerType]++;
+                            curAction.usedWorkers.Add(house.SendWorker(curAction.target, curAction.action));
+                            curAction.usedWorkesCountByType[house.workerType]++;
                             if (actionsInProgress.FirstOrDefault(a => a == curAction) == null)
                             {
                                 actionsInProgress.Add(curAction);
@@ -190,20 +190,20 @@ namespace TimeManagerEngine
         public void WorkerCanseledWork(Unit worker, ActionType actType, BaseObject target)
         {
             Action inProgressAction = actionsInProgress.FirstOrDefault((a) => a.action == actType && a.target == target);
-            Action Action = actionsQueue.FirstOrDefault((a) => a.action == actType && a.target == target);
+            Action queuedAction = actionsQueue.FirstOrDefault((a) => a.action == actType && a.target == target);
             if (inProgressAction == null)
                 return;
-            if (Action != null)
-                actionsQueue.Remove(Action);
+            if (queuedAction != null)
+                actionsQueue.Remove(queuedAction);
             Player.Instance.AddResources(new ResourcesAmount(inProgressAction.cost).ResetWorkers());
             inProgressAction.usedWorkers.Remove(worker);
             while (inProgressAction.usedWorkers.Count > 0)
             {
                 if (inProgressAction.usedWorkers[0] is Worker)
                 {
-                    Worker cast = inProgressAction.usedWorkers[0] as Worker;
-                    cast.DDRunToHouse();
-                    inProgressAction.usedWorkers.Remove(cast);
+                    Worker nextWorker = inProgressAction.usedWorkers[0] as Worker;
+                    nextWorker.DDRunToHouse();
+                    inProgressAction.usedWorkers.Remove(nextWorker);
                 }
                     
                 else
