@@ -52,7 +52,7 @@ namespace TimeManagerEngine
             curAction.target = target;
             curAction.action = actType;
 
-            curAction.gui_checkmark = (GameObject)Object.Instantiate(prefab_checkmark);
+            curAction.gui_checkmark = Object.Instantiate(prefab_checkmark);
             curAction.gui_checkmark.transform.parent = target.transform;
             if (target.IsGremlin || target.IsClaw)
             {
@@ -143,7 +143,7 @@ namespace TimeManagerEngine
                             if (actionsInProgress.FirstOrDefault(a => a == curAction) == null)
                             {
                                 actionsInProgress.Add(curAction);
-                                curAction.gui_circle = (GameObject)Object.Instantiate(prefab_circle);
+                                curAction.gui_circle = Object.Instantiate(prefab_circle);
                                 curAction.gui_circle.transform.parent = curAction.target.transform;
                                 curAction.gui_circle.transform.localPosition = new Vector3(0, 0f, -.5f);
                                 curAction.gui_circle.transform.parent = curAction.gui_checkmark.transform;
