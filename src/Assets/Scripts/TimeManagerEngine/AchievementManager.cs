@@ -163,20 +163,20 @@ namespace TimeManagerEngine
             if (!Player.I.HigthComplexity)
                 return;
             counter = 0;
-            for (n = 0; n < 50; n++)
+            for (n = 0; n < Player.level_world4; n++)
             {
-                if (Player.I.levelStars[n] >= 3)
+                if (Player.I.levelStars[n] >= Player.MAX_STARS)
                     counter++;
             }
-            if (Player.I.CurrentLevel <= 50 && Player.I.levelStars[Player.I.CurrentLevel - 1] < 3 && Player.I.currStarsAmount >= 3)
+            if (Player.I.CurrentLevel <= Player.level_world4 && Player.I.levelStars[Player.I.CurrentLevel - 1] < Player.MAX_STARS && Player.I.currStarsAmount >= Player.MAX_STARS)
                 counter ++;
-            if (Player.I.CurrentLevel > 50 && Player.I.CurrentLevel <= 60)
+            if (Player.I.CurrentLevel > Player.level_world4 && Player.I.CurrentLevel <= Player.level_world5)
             {
-                for (int i = 51; i <= 60; i++)
+                for (int i = Player.level_world4 + 1; i <= Player.level_world5; i++)
                 {
-                    if (Player.I.CurrentLevel == i && Player.I.levelStars[i - 1] < 3 && Player.I.currStarsAmount < 3)
+                    if (Player.I.CurrentLevel == i && Player.I.levelStars[i - 1] < Player.MAX_STARS && Player.I.currStarsAmount < Player.MAX_STARS)
                         break;
-                    if (Player.I.CurrentLevel != i && Player.I.levelStars[i - 1] < 3)
+                    if (Player.I.CurrentLevel != i && Player.I.levelStars[i - 1] < Player.MAX_STARS)
                         break;
                 }
             }
@@ -201,14 +201,14 @@ namespace TimeManagerEngine
             {
                 EarnAchievement(AchievementType.Expert5);
             }
-            if(Player.I.CurrentLevel >= 10){
+            if(Player.I.CurrentLevel >= Player.level_world1){
                 EarnAchievement(AchievementType.WildSteppe);
             }
-            if (Player.I.CurrentLevel >= 20)
+            if (Player.I.CurrentLevel >= Player.level_world2)
             {
                 EarnAchievement(AchievementType.QuietPlains);
             }
-            if (Player.I.CurrentLevel >= 39)
+            if (Player.I.CurrentLevel >= Player.level_world3)
             {
                 EarnAchievement(AchievementType.HolyMountains);
             }
