@@ -35,7 +35,7 @@ namespace TimeManagerEngine
         private int n;
 
         private int counter;
-        private int counter2;
+        private int earnedCount;
 
         public override void DoAwake()
         {
@@ -110,13 +110,13 @@ namespace TimeManagerEngine
             
             if (Player.I.achievements[(int) AchievementType.MAX] < 1)
             {
-                counter2 = 0;
+                earnedCount = 0;
                 for (j = 0; j < Player.I.achievements.Length; j++)
                 {
                     if (Player.I.achievements[j] >= 1)
-                        counter2++;
+                        earnedCount++;
                 }
-                if (counter2 >= System.Enum.GetNames(typeof(AchievementType)).Length - 2-collectedAchievementCount)
+                if (earnedCount >= System.Enum.GetNames(typeof(AchievementType)).Length - 2-collectedAchievementCount)
                 {
                     Player.I.achievements[(int) AchievementType.MAX] = 1;
                     showList.Add(AchievementType.MAX);
