@@ -23,7 +23,7 @@ namespace TimeManagerEngine
             wqGlobalSingletonBehaviour<AppTimer>.I.gameTimeScale = 0;
 
             string fullPath = "";
-            string str = "";
+            string json = "";
 
             fullPath = Path.Combine(Application.streamingAssetsPath, "Levels/level_" + Player.I.CurrentLevel.ToString("D2") + ".txt");
 
@@ -36,14 +36,14 @@ namespace TimeManagerEngine
 
                 var www = new WWW(fullPath);
                 yield return www;
-                str = www.text;
+                json = www.text;
             }
             else
             {
-                str = File.ReadAllText(fullPath);
+                json = File.ReadAllText(fullPath);
             }
             levelData.Clear();
-            LoadLevel(str);
+            LoadLevel(json);
 
             yield return new WaitForSeconds(1.0f);
 
