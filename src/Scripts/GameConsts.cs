@@ -1095,166 +1095,165 @@ namespace TimeManagerEngine
 
         public static string TaskToString(int task)
         {
-            var typedTask = (TaskType)task;
-            return TaskToString(typedTask);
+            return TaskToString((TaskType)task);
         }
 
         public static string TaskToString(TaskType task)
         {
-            switch ((int)task)
+            switch (task)
             {
-                case (int)TaskType.gather_food:
+                case TaskType.gather_food:
                     return "goal_txt_goal01";
-                case (int)TaskType.gather_wood:
+                case TaskType.gather_wood:
                     return "goal_txt_goal02";
-                case (int)TaskType.gather_stone:
+                case TaskType.gather_stone:
                     return "goal_txt_goal03";
-                case (int)TaskType.gather_gem:
+                case TaskType.gather_gem:
                     return "goal_txt_goal04";
-                case (int)TaskType.build_worker_house01:
+                case TaskType.build_worker_house01:
                     return "goal_txt_goal05";
-                case (int)TaskType.build_worker_house02:
+                case TaskType.build_worker_house02:
                     return "goal_txt_goal06";
-                case (int)TaskType.build_worker_house03:
+                case TaskType.build_worker_house03:
                     return "goal_txt_goal07";
 
-                case (int)TaskType.remove_pirate:
+                case TaskType.remove_pirate:
                     return "goal_txt_goal08";
 
-                case (int)TaskType.build_wizard_house01:
+                case TaskType.build_wizard_house01:
                     return "goal_txt_goal08";
-                case (int)TaskType.build_wizard_house02:
+                case TaskType.build_wizard_house02:
                     return "goal_txt_goal09";
-                case (int)TaskType.build_wizard_house03:
+                case TaskType.build_wizard_house03:
                     return "goal_txt_goal10";
 
-                case (int)TaskType.build_fireman_house01:
+                case TaskType.build_fireman_house01:
                     return "goal_txt_goal11";
-                case (int)TaskType.build_fireman_house02:
+                case TaskType.build_fireman_house02:
                     return "goal_txt_goal12";
-                case (int)TaskType.build_fireman_house03:
+                case TaskType.build_fireman_house03:
                     return "goal_txt_goal13";
 
-                case (int)TaskType.build_mill01:
+                case TaskType.build_mill01:
                     return "goal_txt_goal14";
-                case (int)TaskType.build_mill02:
+                case TaskType.build_mill02:
                     return "goal_txt_goal15";
-                case (int)TaskType.build_mill03:
+                case TaskType.build_mill03:
                     return "goal_txt_goal16";
 
-                case (int)TaskType.build_sawmill01:
+                case TaskType.build_sawmill01:
                     return "goal_txt_goal17";
-                case (int)TaskType.build_sawmill02:
+                case TaskType.build_sawmill02:
                     return "goal_txt_goal18";
-                case (int)TaskType.build_sawmill03:
+                case TaskType.build_sawmill03:
                     return "goal_txt_goal19";
 
-                case (int)TaskType.build_quarry01:
+                case TaskType.build_quarry01:
                     return "goal_txt_goal20";
-                case (int)TaskType.build_quarry02:
+                case TaskType.build_quarry02:
                     return "goal_txt_goal21";
-                case (int)TaskType.build_quarry03:
+                case TaskType.build_quarry03:
                     return "goal_txt_goal22";
 
-                case (int)TaskType.build_mine01:
+                case TaskType.build_mine01:
                     return "goal_txt_goal23";
-                case (int)TaskType.build_mine02:
+                case TaskType.build_mine02:
                     return "goal_txt_goal24";
-                case (int)TaskType.build_mine03:
+                case TaskType.build_mine03:
                     return "goal_txt_goal25";
 
-                case (int)TaskType.remove_stone:
+                case TaskType.remove_stone:
                     return "goal_txt_goal26";
-                case (int)TaskType.remove_wood:
+                case TaskType.remove_wood:
                     return "goal_txt_goal27";
-                case (int)TaskType.remove_swamp:
+                case TaskType.remove_swamp:
                     return "goal_txt_goal28";
-                case (int)TaskType.remove_pit:
+                case TaskType.remove_pit:
                     return "goal_txt_goal29";
 
-                case (int)TaskType.build_bridge:
+                case TaskType.build_bridge:
                     return "goal_txt_goal30";
-                case (int)TaskType.restore_magic_key:
+                case TaskType.restore_magic_key:
                     return "goal_txt_goal33";
-                case (int)TaskType.enable_portal:
+                case TaskType.enable_portal:
                     return "goal_txt_goal34";
-                case (int)TaskType.restore_wharf:
+                case TaskType.restore_wharf:
                     return "goal_txt_goal35";
-                case (int)TaskType.feed_fire:
+                case TaskType.feed_fire:
                     return "goal_txt_goal36";
-                case (int)TaskType.restore_farm:
+                case TaskType.restore_farm:
                     return "goal_txt_goal48";
-                case (int)TaskType.burn_signal_fire:
+                case TaskType.burn_signal_fire:
                     return "goal_txt_goal49";
-                case (int)TaskType.restore_net:
+                case TaskType.restore_net:
                     return "goal_txt_goal50";
-                case (int)TaskType.restore_altar:
+                case TaskType.restore_altar:
                     return "goal_txt_goal53";
-                case (int)TaskType.turn_on_scene:
+                case TaskType.turn_on_scene:
                     return "goal_txt_goal57";
-                case (int)TaskType.build_statue:
+                case TaskType.build_statue:
                     return "goal_txt_goal60";
-                case (int)TaskType.restore_castle:
+                case TaskType.restore_castle:
                     return "goal_txt_goal57";
-                case (int)TaskType.build_humorist_house01:
+                case TaskType.build_humorist_house01:
                     return "goal_txt_goal61";
 
-                case (int)TaskType.remove_bonfire:
+                case TaskType.remove_bonfire:
                     return "goal_txt_goal09";
-                case (int)TaskType.remove_wires:
+                case TaskType.remove_wires:
                     return "goal_txt_goal10";
-                case (int)TaskType.remove_enemy_lion:
+                case TaskType.remove_enemy_lion:
                     return "goal_txt_goal67";
-                case (int)TaskType.remove_gate:
+                case TaskType.remove_gate:
                     return "goal_txt_goal68";
-                case (int)TaskType.remove_drums:
+                case TaskType.remove_drums:
                     return "goal_txt_goal69";
-                case (int)TaskType.remove_pool:
+                case TaskType.remove_pool:
                     return "goal_txt_goal70";
-                case (int)TaskType.remove_castle:
+                case TaskType.remove_castle:
                     return "goal_txt_goal71";
-                case (int)TaskType.remove_spring:
+                case TaskType.remove_spring:
                     return "goal_txt_goal72";
-                case (int)TaskType.remove_totem:
+                case TaskType.remove_totem:
                     return "goal_txt_goal73";
-                case (int)TaskType.remove_bbq:
+                case TaskType.remove_bbq:
                     return "goal_txt_goal74";
-                case (int)TaskType.remove_egg:
+                case TaskType.remove_egg:
                     return "goal_txt_goal75";
-                case (int)TaskType.remove_catapult:
+                case TaskType.remove_catapult:
                     return "goal_txt_goal76";
-                case (int)TaskType.remove_repeater:
+                case TaskType.remove_repeater:
                     return "goal_txt_goal77";
-                case (int)TaskType.remove_enemybase03:
+                case TaskType.remove_enemybase03:
                     return "goal_txt_goal78";
-                case (int)TaskType.remove_enemy_snake:
+                case TaskType.remove_enemy_snake:
                     return "goal_txt_goal79";
-                case (int)TaskType.remove_hieratic:
+                case TaskType.remove_hieratic:
                     return "goal_txt_goal81";
-                case (int)TaskType.remove_switch:
+                case TaskType.remove_switch:
                     return "goal_txt_goal82";
-                case (int)TaskType.remove_bulb:
+                case TaskType.remove_bulb:
                     return "goal_txt_goal83";
-                case (int)TaskType.remove_sprocket:
+                case TaskType.remove_sprocket:
                     return "goal_txt_goal84";
-                case (int)TaskType.remove_trouvaille:
+                case TaskType.remove_trouvaille:
                     return "goal_txt_goal85";
 
-                case (int)TaskType.restore_windmill:
+                case TaskType.restore_windmill:
                     return "goal_txt_goal55";
-                case (int)TaskType.restore_tavern:
+                case TaskType.restore_tavern:
                     return "goal_txt_goal56";
-                case (int)TaskType.restore_oldmine:
+                case TaskType.restore_oldmine:
                     return "goal_txt_goal57";
 
-                case (int)TaskType.take_artifact_1:
+                case TaskType.take_artifact_1:
                     return "goal_txt_goal64";
-                case (int)TaskType.take_artifact_2:
+                case TaskType.take_artifact_2:
                     return "goal_txt_goal65";
-                case (int)TaskType.take_artifact_3:
+                case TaskType.take_artifact_3:
                     return "goal_txt_goal66";
 
-                case (int)TaskType.remove_portal:
+                case TaskType.remove_portal:
                     return "goal_txt_goal86";
             }
 
