@@ -234,7 +234,7 @@ namespace TimeManagerEngine
 
 			if(IsAllWorkersArrived || IsCatapultedObjects)
 			{
-				ObjectsManager.I.HandleWorkStarted((this), currentAction_passive);
+				ObjectsManager.I.HandleWorkStarted(this, currentAction_passive);
 
 				if(!IsCatapultedObjects)
 				{
@@ -312,7 +312,7 @@ namespace TimeManagerEngine
 					Catapult.FindCatapult(this).DowngradeHP();
 				}
 					
-				ObjectsManager.I.HandleWorkFinished((this), action);			
+				ObjectsManager.I.HandleWorkFinished(this, action);			
 				uiItem.enabled = true;
 
 				Create_EndWorkEffect();
