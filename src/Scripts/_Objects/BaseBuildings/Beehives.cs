@@ -14,24 +14,24 @@ namespace TimeManagerEngine
 		{
 			base.Init (objType);
 
-			int objInfo = additionalInfo_2 - 1;
+			int pillarIndex = additionalInfo_2 - 1;
 
 			foreach(var pillar in pillars)
 			{
 				pillar.SetActive(false);
 			}
 
-			pillars[objInfo].SetActive(true);
-			pillars[objInfo].GetComponent<Animator>().Play("Broken");
+			pillars[pillarIndex].SetActive(true);
+			pillars[pillarIndex].GetComponent<Animator>().Play("Broken");
 		}
 
 		public void Restore()
 		{
 			isRestore = true;
 
-			int objInfo = additionalInfo_2 - 1;
+			int pillarIndex = additionalInfo_2 - 1;
 
-			pillars[objInfo].GetComponent<Animator>().Play("Fixing");
+			pillars[pillarIndex].GetComponent<Animator>().Play("Fixing");
 		}
 	}
 }
