@@ -74,7 +74,7 @@ namespace TimeManagerEngine{
 				
 				if (currentPlayer.CurrentLevel != levelNum) {
 					
-					if(currentPlayer.levelStars[levelNum-1] >= 3){
+					if(currentPlayer.levelStars[levelNum-1] >= Player.MAX_STARS){
 						buttonSprite.SetSprite(mapButtonAtlas, "spot_5");
 						FlagSprite.SetSprite(mapButtonAtlas, "Point_Gold");
 					}else if(currentPlayer.levelStars[levelNum-1] == 2){
@@ -95,7 +95,7 @@ namespace TimeManagerEngine{
 					
 					wqLocalSingletonBehaviour<MetaMapManager>.Instance.selectEffect.transform.position = transform.position;
 					
-					if(currentPlayer.levelStars[levelNum-1] >= 3){
+					if(currentPlayer.levelStars[levelNum-1] >= Player.MAX_STARS){
 						buttonSprite.SetSprite(mapButtonAtlas, "spot_5");
 						FlagSprite.SetSprite(mapButtonAtlas, "Point_Gold");
 					}else if(currentPlayer.levelStars[levelNum-1] == 2){
