@@ -46,7 +46,7 @@ namespace TimeManagerEngine
 				SetPosition(pos);
 			}
 			
-			temp();
+			StartRunToNextPoint();
 
 			wqGlobalSingletonBehaviour<AppTimer>.I.event_GameTimeScaleChanged -= HandleGameTimeScaleChanged;
 			wqGlobalSingletonBehaviour<AppTimer>.I.event_GameTimeScaleChanged += HandleGameTimeScaleChanged;
@@ -98,7 +98,7 @@ namespace TimeManagerEngine
 			m_ChestSource.UnPause();
         }
         #endregion
-        private void temp()
+        private void StartRunToNextPoint()
 		{
 			if(this.coroutine_RunToNextPoint != null)
 			{
@@ -174,7 +174,7 @@ namespace TimeManagerEngine
 
 			ObjectPathPoint = prevPnt;
 			this.curPath = this.GetPathToPoint(nextPnt);
-			this.StartRunToObject(this.temp, this.curPath, null);
+			this.StartRunToObject(this.StartRunToNextPoint, this.curPath, null);
 		}
 
 		public void RunToSpawnPoint()
@@ -245,14 +245,14 @@ namespace TimeManagerEngine
 		{
             wqGlobalSingletonBehaviour<AudioManager>.I.PlaySound(AudioClipId.sound_chest_die);
 
-			var resourceArray = new ResourcesAmount();
+			var resources = new ResourcesAmount();
 
-			resourceArray.food = Random.Range(3, 7);
-			resourceArray.gem = Random.Range(3, 7);
-			resourceArray.stone = Random.Range(3, 7);
-			resourceArray.wood = Random.Range(3, 7);
+			resources.food = Random.Range(3, 7);
+			resources.gem = Random.Range(3, 7);
+			resources.stone = Random.Range(3, 7);
+			resources.wood = Random.Range(3, 7);
 
-			Player.I.AddResources(resourceArray, gameObject.transform.position);
+			Player.I.AddResources(resources, gameObject.transform.position);
 			
 			DeInit(true, 0f);
 		}
