@@ -295,9 +295,9 @@ namespace TimeManagerEngine
 			modelShadow.SetActive(val);
 		}
 
-		public void SetPause(bool move)
+		public void SetPause(bool paused)
         {
-			isRunPaused = move;
+			isRunPaused = paused;
 		}
 
 		protected virtual void PlayAnimation(ActionType action, string animName = null)
@@ -305,7 +305,7 @@ namespace TimeManagerEngine
 			ResetAnimationRelatedObjects();
 			animName = GetAnimationNameAndEnableObjects(action, animName);
 
-			animator.speed = (GetAnimationSpeed(animName));
+			animator.speed = GetAnimationSpeed(animName);
 			animator.Play(animName);
 
 			CallSoundAccordingToAnimation(animName);
