@@ -124,7 +124,7 @@ namespace TimeManagerEngine
                 tutorial7Action = null;
             }
 
-			if (!Check())
+			if (!HasStagesLeft())
 			{
 				if (objectPathPoint != null)
 					objectPathPoint.PointObjects.Remove(this);
@@ -355,9 +355,9 @@ namespace TimeManagerEngine
 					else
 					{
 						gameObject.GetComponent<tk2dSprite>().SetSprite("pool");
-						BuildingAnimationAnimator balCatchedComponent = GetComponentInChildren<BuildingAnimationAnimator>();
-						if (balCatchedComponent)
-							balCatchedComponent.Play();
+						BuildingAnimationAnimator poolAnimation = GetComponentInChildren<BuildingAnimationAnimator>();
+						if (poolAnimation)
+							poolAnimation.Play();
 
 						gameObject.GetComponent<Collider>().enabled = false;
 						additionalInfo_1 -= 1;
@@ -451,7 +451,7 @@ namespace TimeManagerEngine
 			}
 		}
 
-		private bool Check() 
+		private bool HasStagesLeft() 
 		{ 
 			if (GameConsts.IsObst_Waterlily(objectType) ||
 				GameConsts.IsEnemySnake(objectType) ||
@@ -531,15 +531,15 @@ namespace TimeManagerEngine
 			
 			if (GameConsts.IsEnemybase(objType))
 			{
-				string ee = "obst_enemybase";
+				string enemyBase = "obst_enemybase";
 				if (additionalInfo1 > 0)
                 {
-                    ee = ee + "0" + additionalInfo1;
+                    enemyBase = enemyBase + "0" + additionalInfo1;
                 }
                 else if( additionalInfo1 == 0 ){
-                    ee += "_destr";
+                    enemyBase += "_destr";
                 }
-				return ee.ToString().ToLower();
+				return enemyBase.ToString().ToLower();
 			}
 			
 			if (GameConsts.IsGate(objType))
@@ -675,10 +675,10 @@ namespace TimeManagerEngine
             
             if (GameConsts.IsWaterColumn(objType))
             {
-                string waterColid = "water_column_" + additionalInfo2;
+                string waterColumn = "water_column_" + additionalInfo2;
                 if (additionalInfo1 == 1)
-                    waterColid += "_destroyed";
-                return waterColid;
+                    waterColumn += "_destroyed";
+                return waterColumn;
             }
 			
             if( objType == ObjectType.Obj_BuildingPlace)
