@@ -104,8 +104,7 @@ namespace TimeManagerEngine
 			if (additionalInfo_3 == 1)
 			{
 				DDTaskManager.AddToList(objectType, additionalInfo_1);
-				var wp = wqLocalSingletonBehaviour<ObjectsManager>.I.taskObjectPoints;
-				wp.Add(transform.position);
+				wqLocalSingletonBehaviour<ObjectsManager>.I.taskObjectPoints.Add(transform.position);
 			}
 
 			if (LayerOrderControllerRef == null)
@@ -539,7 +538,7 @@ namespace TimeManagerEngine
                 else if( additionalInfo1 == 0 ){
                     enemyBase += "_destr";
                 }
-				return enemyBase.ToString().ToLower();
+				return enemyBase.ToLower();
 			}
 			
 			if (GameConsts.IsGate(objType))
@@ -550,7 +549,7 @@ namespace TimeManagerEngine
                     gate = gate + "_" + additionalInfo1;
                 }
 
-				return gate.ToString().ToLower();
+				return gate.ToLower();
 			}
 			
 			if (GameConsts.IsDDayGetSpriteName(objType))
