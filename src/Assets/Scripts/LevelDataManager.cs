@@ -391,7 +391,7 @@ namespace TimeManagerEngine
 		{
 			List<string> result = new List<string>();
 
-			for (int i = 1; i <= 60; i++)
+			for (int i = Player.MIN_LEVEL; i <= Player.MAX_LEVEL; i++)
 			{
 				List<string> tempList = GetUniqPrefabNamesList(GetLevelJson(i));
 
@@ -413,7 +413,7 @@ namespace TimeManagerEngine
 		{
 			List<string> result = new List<string>();
 			
-			for (int i = 1; i <= 60; i++)
+			for (int i = Player.MIN_LEVEL; i <= Player.MAX_LEVEL; i++)
 			{
 				List<string> tempList = GetUniqPrefabNamesList(GetLevelJson(i));
 				
