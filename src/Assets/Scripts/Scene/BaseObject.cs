@@ -104,8 +104,7 @@ namespace TimeManagerEngine
 			if (additionalInfo_3 == 1)
 			{
 				DDTaskManager.AddToList(objectType, additionalInfo_1);
-				var wp = wqLocalSingletonBehaviour<ObjectsManager>.I.taskObjectPoints;
-				wp.Add(transform.position);
+				wqLocalSingletonBehaviour<ObjectsManager>.I.taskObjectPoints.Add(transform.position);
 			}
 
 			if (LayerOrderControllerRef == null)
@@ -124,7 +123,7 @@ namespace TimeManagerEngine
                 tutorial7Action = null;
             }
 
-			if (!Check())
+			if (!HasStagesLeft())
 			{
 				if (objectPathPoint != null)
 					objectPathPoint.PointObjects.Remove(this);
@@ -355,9 +354,9 @@ namespace TimeManagerEngine
 					else
 					{
 						gameObject.GetComponent<tk2dSprite>().SetSprite("pool");
-						BuildingAnimationAnimator balCatchedComponent = GetComponentInChildren<BuildingAnimationAnimator>();
-						if (balCatchedComponent)
-							balCatchedComponent.Play();
+						BuildingAnimationAnimator poolAnimation = GetComponentInChildren<BuildingAnimationAnimator>();
+						if (poolAnimation)
+							poolAnimation.Play();
 
 						gameObject.GetComponent<Collider>().enabled = false;
 						additionalInfo_1 -= 1;
@@ -451,7 +450,7 @@ namespace TimeManagerEngine
 			}
 		}
 
-		private bool Check() 
+		private bool HasStagesLeft() 
 		{ 
 			if (GameConsts.IsObst_Waterlily(objectType) ||
 				GameConsts.IsEnemySnake(objectType) ||
@@ -531,15 +530,15 @@ namespace TimeManagerEngine
 			
 			if (GameConsts.IsEnemybase(objType))
 			{
-				string ee = "obst_enemybase";
+				string enemyBase = "obst_enemybase";
 				if (additionalInfo1 > 0)
                 {
-                    ee = ee + "0" + additionalInfo1;
+                    enemyBase = enemyBase + "0" + additionalInfo1;
                 }
                 else if( additionalInfo1 == 0 ){
-                    ee += "_destr";
+                    enemyBase += "_destr";
                 }
-				return ee.ToString().ToLower();
+				return enemyBase.ToLower();
 			}
 			
 			if (GameConsts.IsGate(objType))
@@ -550,7 +549,7 @@ namespace TimeManagerEngine
                     gate = gate + "_" + additionalInfo1;
                 }
 
-				return gate.ToString().ToLower();
+				return gate.ToLower();
 			}
 			
 			if (GameConsts.IsDDayGetSpriteName(objType))
@@ -675,10 +674,10 @@ namespace TimeManagerEngine
             
             if (GameConsts.IsWaterColumn(objType))
             {
-                string waterColid = "water_column_" + additionalInfo2;
+                string waterColumn = "water_column_" + additionalInfo2;
                 if (additionalInfo1 == 1)
-                    waterColid += "_destroyed";
-                return waterColid;
+                    waterColumn += "_destroyed";
+                return waterColumn;
             }
 			
             if( objType == ObjectType.Obj_BuildingPlace)
