@@ -13,7 +13,7 @@ namespace TimeManagerEngine
         {
             
 
-            if (((int)(type)) < 9 && ((int)(type)) >= 0)
+            if ((int)type < (int)ResourceType.Res_MaxIndex && (int)type >= 0)
             {
                 if (!iconSprite.GetComponent<Renderer>().enabled)
                 {

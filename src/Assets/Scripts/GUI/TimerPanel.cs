@@ -54,7 +54,7 @@ namespace TimeManagerEngine
 
         private void Start()
         {
-            Player.Instance.currStarsAmount = 3;
+            Player.Instance.currStarsAmount = Player.MAX_STARS;
             levelNumber.text = Player.Instance.CurrentLevel.ToString();
             levelNumber.Commit();
             if (Player.I.HigthComplexity)
