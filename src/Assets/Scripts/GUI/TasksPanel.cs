@@ -43,7 +43,7 @@ namespace TimeManagerEngine
         public Color colorSolve;
         public Color colorNotSolve;
 
-        private char s = '\u0336';
+        private char strikeChar = '\u0336';
 
         /// <summary>
         /// Получить текст с эффектом "зачеркнуто"
@@ -53,10 +53,10 @@ namespace TimeManagerEngine
             string result = "";
             for (int i = 0; i < text.Length; i++)
             {
-                result += s.ToString();
+                result += strikeChar.ToString();
                 result += text[i].ToString();
             }
-            result += s.ToString();
+            result += strikeChar.ToString();
             return result;
         }
 
@@ -216,14 +216,14 @@ namespace TimeManagerEngine
             }
 
             {
-                bool func = true;
+                bool noTaskAnimating = true;
                 foreach (var b in isTaskAnimate)
                 { if (b)
-                    { func = false;
+                    { noTaskAnimating = false;
                         break;
                     }
                 }
-                if (func) UpdateTasks();
+                if (noTaskAnimating) UpdateTasks();
             }
         }
     }
