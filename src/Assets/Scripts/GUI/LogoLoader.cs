@@ -30,11 +30,11 @@ namespace TimeManagerEngine
             else
             {
                 Texture2D texture = new Texture2D(4, 4);
-                using (var www = new FileStream(url, FileMode.Open, FileAccess.Read))
+                using (var stream = new FileStream(url, FileMode.Open, FileAccess.Read))
                 {
-                    var speedBuffer = new byte[www.Length];
-                    www.Read(speedBuffer, 0, (int)www.Length);
-                    texture.LoadImage(speedBuffer);
+                    var bytes = new byte[stream.Length];
+                    stream.Read(bytes, 0, (int)stream.Length);
+                    texture.LoadImage(bytes);
                 }
                 logoRender.material.mainTexture = texture;
             }
