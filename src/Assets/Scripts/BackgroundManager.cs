@@ -9,6 +9,5 @@ public class BackgroundManager : wqLocalSingletonBehaviour<BackgroundManager>
     public void LoadData(string bgName)
     {
         backSprite.SetSprite(backAtlas, bgName);
-        return;
     }
 }
