@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -67,7 +66,7 @@ namespace TimeManagerEngine
 			if (highlightingCoroutine != null)
 				Reset();
 			PathInfo path = new PathInfo(aPath);
-			BaseMapObject baseMapObject = path[path.Count - 1].PointObjects.FirstOrDefault<BaseObject>((Func<BaseObject, bool>)(a => a is BaseMapObject)) as BaseMapObject;
+			BaseMapObject baseMapObject = path[path.Count - 1].PointObjects.FirstOrDefault(a => a is BaseMapObject) as BaseMapObject;
 			WorkPoint workPoint;
 			if (path.Count == 1)
 			{
@@ -83,17 +82,17 @@ namespace TimeManagerEngine
 			position.z = path[0].PointPosition.z;
 			pathPoint.PointPosition = position;
 			path.Add(pathPoint);
-			for (int index1 = 0; index1 < path.Count - 1; ++index1)
+			for (int i = 0; i < path.Count - 1; ++i)
 			{
-				Vector3 pointPosition1 = path[index1].PointPosition;
-				Vector3 pointPosition2 = path[index1 + 1].PointPosition;
-				if (path[index1].IsObstaclePoint)
+				Vector3 fromPos = path[i].PointPosition;
+				Vector3 toPos = path[i + 1].PointPosition;
+				if (path[i].IsObstaclePoint)
 				{
-					BaseObject baseObject = path[index1].PointObjects.FirstOrDefault<BaseObject>((Func<BaseObject, bool>)(a =>
+					BaseObject baseObject = path[i].PointObjects.FirstOrDefault(a =>
 					{
 						return a.IsObstacle || a.IsEnemyUnit || a.IsResource || a.IsObst_Bees || (a is Portal && !(a as Portal).isActivated) || (a is Cableway && !(a as Cableway).isRestore);
-					}));
-					if ((Object)baseObject != (Object)null)
+					});
+					if (baseObject != null)
 					{
 						if (baseObject.IsSleepyhead)
 						{
@@ -107,22 +106,22 @@ namespace TimeManagerEngine
 						}
 						else if (baseObject.IsEnemyUnit || baseObject.IsHumanWarrior)
 						{
-							Unit componentInChildren = baseObject.GetComponentInChildren<Unit>();
-							if (componentInChildren)
+							Unit unit = baseObject.GetComponentInChildren<Unit>();
+							if (unit)
 							{
-								foreach (SkinnedMeshRenderer componentsInChild in componentInChildren.modelTransfrom.GetComponentsInChildren<SkinnedMeshRenderer>())
+								foreach (SkinnedMeshRenderer meshRenderer in unit.modelTransfrom.GetComponentsInChildren<SkinnedMeshRenderer>())
 								{
-									curObstacles_startColor.Add(componentsInChild.material.color);
-									curObstacles.Add(componentsInChild);
+									curObstacles_startColor.Add(meshRenderer.material.color);
+									curObstacles.Add(meshRenderer);
 								}
 							}
 						}
 						else if (baseObject.IsObst_Bees || baseObject.IsHumanWarrior || baseObject.IsCatapult)
 						{
-							foreach (SpriteRenderer componentsInChild in baseObject.GetComponentsInChildren<SpriteRenderer>())
+							foreach (SpriteRenderer spriteRenderer in baseObject.GetComponentsInChildren<SpriteRenderer>())
 							{
-								curObstacles_startColor.Add(componentsInChild.color);
-								curObstacles.Add(componentsInChild);
+								curObstacles_startColor.Add(spriteRenderer.color);
+								curObstacles.Add(spriteRenderer);
 							}
 						}
 						else
@@ -132,26 +131,26 @@ namespace TimeManagerEngine
 						}
 					}
 				}
-				int num = Mathf.RoundToInt(Vector3.Distance(pointPosition1, pointPosition2) / PathInfo.HEX_SIZE);
-				if (num == 0)
-					num = 1;
-				Vector3 vector3_1 = (pointPosition2 - pointPosition1) / num;
-				for (int index2 = 0; index2 < num; ++index2)
+				int steps = Mathf.RoundToInt(Vector3.Distance(fromPos, toPos) / PathInfo.HEX_SIZE);
+				if (steps == 0)
+					steps = 1;
+				Vector3 step = (toPos - fromPos) / steps;
+				for (int j = 0; j < steps; ++j)
 				{
-					Vector3 vector3_2 = pointPosition1 + vector3_1 * index2;
-					tk2dSprite tk2dSprite = pathPoints.FirstOrDefault(a => !a.gameObject.activeSelf);
-					if ((Object)tk2dSprite == (Object)null)
+					Vector3 pointPos = fromPos + step * j;
+					tk2dSprite pointSprite = pathPoints.FirstOrDefault(a => !a.gameObject.activeSelf);
+					if (pointSprite == null)
 					{
-						tk2dSprite = Object.Instantiate<GameObject>(prefab_PathPoint).GetComponent<tk2dSprite>();
-						tk2dSprite.transform.parent = transform;
-						pathPoints.Add(tk2dSprite);
+						pointSprite = Object.Instantiate(prefab_PathPoint).GetComponent<tk2dSprite>();
+						pointSprite.transform.parent = transform;
+						pathPoints.Add(pointSprite);
 					}
 					if (curObstacles.Count > 0)
-						tk2dSprite.SetSprite(tk2dSprite.CurrentSprite.name.Replace("green", "red"));
+						pointSprite.SetSprite(pointSprite.CurrentSprite.name.Replace("green", "red"));
 					else
-						tk2dSprite.SetSprite(tk2dSprite.CurrentSprite.name.Replace("red", "green"));
-					tk2dSprite.gameObject.SetActive(true);
-					tk2dSprite.transform.position = new Vector3(vector3_2.x, vector3_2.y, transform.position.z);
+						pointSprite.SetSprite(pointSprite.CurrentSprite.name.Replace("red", "green"));
+					pointSprite.gameObject.SetActive(true);
+					pointSprite.transform.position = new Vector3(pointPos.x, pointPos.y, transform.position.z);
 				}
 			}
 			highlightingCoroutine = animateHighlight();
@@ -171,17 +170,17 @@ namespace TimeManagerEngine
 				float t = curHighlightTime / highlightTime;
 				Vector3 curScale = Vector3.one * (1f - t);
 				pathPoints.Where(a => a.gameObject.activeSelf).Do(a => a.scale = curScale);
-				float num = Mathf.PingPong(t, blinkDelta) / blinkDelta;
+				float blink = Mathf.PingPong(t, blinkDelta) / blinkDelta;
 				for (int index = 0; index < curObstacles.Count; ++index)
 				{
 					if (curObstacles[index] != null)
 					{
 						if (curObstacles[index] is SpriteRenderer)
-							(curObstacles[index] as SpriteRenderer).color = Color.Lerp(curObstacles_startColor[index], sleepyHeadBlinkColor, num);
+							(curObstacles[index] as SpriteRenderer).color = Color.Lerp(curObstacles_startColor[index], sleepyHeadBlinkColor, blink);
 						else if (curObstacles[index] is Renderer)
-							(curObstacles[index] as Renderer).material.color = Color.Lerp(curObstacles_startColor[index], sleepyHeadBlinkColor, num);
+							(curObstacles[index] as Renderer).material.color = Color.Lerp(curObstacles_startColor[index], sleepyHeadBlinkColor, blink);
 						else
-							(curObstacles[index] as tk2dBaseSprite).color = Color.Lerp(curObstacles_startColor[index], obstacleBlinkColor, num);
+							(curObstacles[index] as tk2dBaseSprite).color = Color.Lerp(curObstacles_startColor[index], obstacleBlinkColor, blink);
 					}
 				}
 				yield return true;

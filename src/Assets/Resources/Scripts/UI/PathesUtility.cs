@@ -6,14 +6,14 @@ namespace TimeManagerEngine
 	{
 		public void HighlightPathesForObject(BaseObject obj)
 		{
-			if ((UnityEngine.Object)obj == (UnityEngine.Object)null || !((UnityEngine.Behaviour)obj.uiItem).enabled)
+			if (obj == null || !obj.uiItem.enabled)
 			{
 				wqLocalSingletonBehaviour<PathesHighlighter>.I.HighlightPathes(null);
 			}
 			else
 			{
 				ResourcesAmount workersAmountForAction = wqLocalSingletonBehaviour<GameLogicManager>.I.GetWorkersAmountForAction(obj, wqLocalSingletonBehaviour<GameLogicManager>.I.GetAvailableAction(obj, false));
-				System.Collections.Generic.List<PathInfo> list = wqLocalSingletonBehaviour<ObjectsManager>.I.GetPathesToPerformAction(obj, workersAmountForAction.WorkersTypes, true).Keys.Where<PathInfo>((System.Func<PathInfo, bool>)(a => a.ContainsObstacle)).ToList<PathInfo>();
+				System.Collections.Generic.List<PathInfo> list = wqLocalSingletonBehaviour<ObjectsManager>.I.GetPathesToPerformAction(obj, workersAmountForAction.WorkersTypes, true).Keys.Where(a => a.ContainsObstacle).ToList();
 				wqLocalSingletonBehaviour<PathesHighlighter>.I.HighlightPathes(list);
 			}
 		}
