@@ -22,8 +22,8 @@ namespace TimeManagerEngine
 		Transform rightLimitMarker;
 		void Start()
 		{
-			var domeObj = GameObject.Find("UpperLimitMarker");
-			upperLimitMarker = domeObj != null ? domeObj.transform : new GameObject().transform;
+			var upperMarkerObj = GameObject.Find("UpperLimitMarker");
+			upperLimitMarker = upperMarkerObj != null ? upperMarkerObj.transform : new GameObject().transform;
 			
 			leftLimitMarker = GameObject.Find("LeftLimitMarker").transform;
 			rightLimitMarker = GameObject.Find("RightLimitMarker").transform;
@@ -463,7 +463,7 @@ namespace TimeManagerEngine
 
 
 			counter = 0;
-			for (i = 0; i < 9; i++)
+			for (i = 0; i < (int)ResourceType.Res_MaxIndex; i++)
 			{
 				if (resNeed[i] > 0) counter++;
 			}

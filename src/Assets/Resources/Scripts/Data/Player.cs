@@ -305,7 +305,7 @@ public class Player {
 				event_resourcesAmountChanged(resourcesHave);
 
 			if(effPos != Vector3.zero)
-				(wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(EffectType.kEffect_ResourceGroup, false) as Component).gameObject.GetComponent<EffectResourcesGroup>().Play(resources, effPos, EffectType.kEffect_FlyUpResurces);
+				wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(EffectType.kEffect_ResourceGroup, false).gameObject.GetComponent<EffectResourcesGroup>().Play(resources, effPos, EffectType.kEffect_FlyUpResurces);
 		}
 
 		public bool DecreaseResources(ResourcesAmount resourcesToDecrease, BaseMapObject obj = null) {
@@ -316,7 +316,7 @@ public class Player {
             bool ret = resourcesHave.DecreaseResources(resourcesToDecrease, true);
 			if(ret == false)
 			{
-				for(int t = 0; t < 9; t++)
+				for(int t = 0; t < (int)ResourceType.Res_MaxIndex; t++)
 				{
 					resourcesHave[t] = Mathf.Max(0, resourcesHave[t]);
 				}
@@ -326,7 +326,7 @@ public class Player {
 				event_resourcesAmountChanged(resourcesHave);
 
 			if(effPos != Vector3.zero)
-				(wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(EffectType.kEffect_ResourceGroup, false) as Component).gameObject.GetComponent<EffectResourcesGroup>().Play(resourcesToDecrease, effPos, EffectType.kEffect_FallDownResource);
+				wqLocalSingletonBehaviour<EffectManager>.I.CreateEffect(EffectType.kEffect_ResourceGroup, false).gameObject.GetComponent<EffectResourcesGroup>().Play(resourcesToDecrease, effPos, EffectType.kEffect_FallDownResource);
 
 
 			return ret;
@@ -391,39 +391,39 @@ public class Player {
 			data.maxAvailableLevel = MIN_LEVEL;
 
 			i = 0;
-			PlayerData data2 = new PlayerData();
-			data2.levelStars = new int[MAX_LEVEL];
+			PlayerData easyData = new PlayerData();
+			easyData.levelStars = new int[MAX_LEVEL];
 			for (i = 0; i< MAX_LEVEL; i++) {
-				data2.levelStars[i] = -1;
+				easyData.levelStars[i] = -1;
 			}
-			data2.levelUnlock = new int[MAX_LEVEL];
+			easyData.levelUnlock = new int[MAX_LEVEL];
 			for (i = 0; i < MAX_LEVEL; i++) {
 				if (i < level_world1) {
-					data2.levelUnlock[i] = 1;
+					easyData.levelUnlock[i] = 1;
 				} else {
-					data2.levelUnlock[i] = 0;
+					easyData.levelUnlock[i] = 0;
 				}
 			}
-            data2.achievements = new int[15];
+            easyData.achievements = new int[15];
             for (i = 0; i < 14; i++)
             {
-                data2.achievements[i] = 0;
+                easyData.achievements[i] = 0;
 			}
-			data2.comicsShowed = new int[MAX_COMICS];
+			easyData.comicsShowed = new int[MAX_COMICS];
 			for(i = 0; i < MAX_COMICS; i++) {
-				data2.comicsShowed[i] = 0;
+				easyData.comicsShowed[i] = 0;
 			}
 
-			data2.isGameBought = false;
-			data2.tutorialEnabled = true;
-			data2.currentLevel = MIN_LEVEL;
-			data2.maxAvailableLevel = MIN_LEVEL;
+			easyData.isGameBought = false;
+			easyData.tutorialEnabled = true;
+			easyData.currentLevel = MIN_LEVEL;
+			easyData.maxAvailableLevel = MIN_LEVEL;
 
 			PlayerProfile.I.data.ids.Add(name, data);
 			if(PlayerProfile.I.data.easy == null) {
 				PlayerProfile.I.data.easy = new Dictionary<string, PlayerData>();
 			}
-			PlayerProfile.I.data.easy.Add(name, data2);
+			PlayerProfile.I.data.easy.Add(name, easyData);
 
 			SelectedId = name;
 			Save();
