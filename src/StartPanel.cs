@@ -27,22 +27,22 @@ namespace TimeManagerEngine
 
 			string spriteName;
 			string landText;
-			if (Player.I.CurrentLevel <= 10)
+			if (Player.I.CurrentLevel <= Player.level_world1)
 			{
 				spriteName = "sp_world01";
 				landText = "game_start_panel_land01";
 			}
-			else if (Player.I.CurrentLevel <= 20)
+			else if (Player.I.CurrentLevel <= Player.level_world2)
 			{
 				spriteName = "sp_world02";
 				landText = "game_start_panel_land02";
 			}
-			else if (Player.I.CurrentLevel <= 39)
+			else if (Player.I.CurrentLevel <= Player.level_world3)
 			{
 				spriteName = "sp_world03";
 				landText = "game_start_panel_land03";
 			}
-			else if (Player.I.CurrentLevel <= 50)
+			else if (Player.I.CurrentLevel <= Player.level_world4)
 			{
 				spriteName = "sp_world04";
 				landText = "game_start_panel_land04";

@@ -29,25 +29,25 @@ namespace TimeManagerEngine
 		/// Updates  all players lists of items.
 		/// </summary>
 		void UpdateList(){
-			for(int i_=0;i_<playersElements.Count;i_++){ playersElements[i_].gameObject.SetActive(false); }
+			for(int i=0;i<playersElements.Count;i++){ playersElements[i].gameObject.SetActive(false); }
 
-			int p_ = 0;
-			foreach(string pl_ in Player.Instance.Ids) {
-				if (p_ < Player.Instance.Ids.Count) {
-					playersElements[p_].gameObject.SetActive (true);
-					playersElements [p_].text = pl_;
-					elementsBorders[p_].SetActive(playersElements[p_].text.Equals(Player.Instance.SelectedId));
+			int row = 0;
+			foreach(string playerId in Player.Instance.Ids) {
+				if (row < Player.Instance.Ids.Count) {
+					playersElements[row].gameObject.SetActive (true);
+					playersElements [row].text = playerId;
+					elementsBorders[row].SetActive(playersElements[row].text.Equals(Player.Instance.SelectedId));
 				} else {
-					playersElements[p_].gameObject.SetActive (false);
+					playersElements[row].gameObject.SetActive (false);
 				}
-				p_++;
+				row++;
 			}
 
 		}
 
 		void UpdateButtons()
 		{
-			if (Player.Instance.Ids.Count >= 3) {
+			if (Player.Instance.Ids.Count >= Player.MAX_IDS) {
 				buttonNew.ButtonState = tk2dSpriteButton.eButtonState.kDisabled;
 			} else {
 				buttonNew.ButtonState = tk2dSpriteButton.eButtonState.kNormal;

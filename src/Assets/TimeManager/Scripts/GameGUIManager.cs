@@ -147,13 +147,13 @@ namespace TimeManagerEngine
 
         public void Show(bool boosters = true)
         {
-            if (useTweens == true)
+            if (useTweens)
             {
                 leftButtonsPanelAnim.transform.DOLocalMoveY(topPanels_show, timeShow).SetEase(tweenType);
                 resourcesPanelAnim.transform.DOLocalMoveY(topPanels_show, timeShow).SetEase(tweenType);
                 timerPanelAnim.transform.DOLocalMoveY(topPanels_show, timeShow).SetEase(tweenType);
                 bottomPanelAnim.transform.DOLocalMoveY(bottomPanels_show, timeShow).SetEase(tweenType);
-                if (boosters == true)
+                if (boosters)
                 {
                     boostsPanelAnim.gameObject.SetActive(true);
                     boostsPanelAnim.transform.DOLocalMoveY(bottomPanels_show, timeShow).SetEase(tweenType);
@@ -166,7 +166,7 @@ namespace TimeManagerEngine
                 resourcesPanelAnim.Play("resource_panel_show");
                 timerPanelAnim.Play("timer_panel_show");
 
-                if (boosters == true)
+                if (boosters)
                 {
                     boostsPanelAnim.gameObject.SetActive(true);
                     boostsPanelAnim.Play("boosts_show");
@@ -224,13 +224,13 @@ namespace TimeManagerEngine
 
         public void Hide(bool boosters = true)
         {
-            if (useTweens == true)
+            if (useTweens)
             {
                 leftButtonsPanelAnim.transform.DOLocalMoveY(topPanels_hide, timeHide).SetEase(tweenType);
                 resourcesPanelAnim.transform.DOLocalMoveY(topPanels_hide, timeHide).SetEase(tweenType);
                 timerPanelAnim.transform.DOLocalMoveY(topPanels_hide, timeHide).SetEase(tweenType);
                 bottomPanelAnim.transform.DOLocalMoveY(bottomPanels_hide, timeHide).SetEase(tweenType);
-                if (boosters == true)
+                if (boosters)
                 {
                     boostsPanelAnim.transform.DOLocalMoveY(bottomPanels_hide, timeHide).SetEase(tweenType);
                 }
@@ -239,11 +239,11 @@ namespace TimeManagerEngine
             {
                 bottomPanelAnim.Play("bottom_panel_hide");
                 resourcesPanelAnim.Play("resource_panel_hide");
-                if (Player.I.HigthComplexity == true)
+                if (Player.I.HigthComplexity)
                 {
                     timerPanelAnim.Play("timer_panel_hide");
                 }
-                if (boosters == true)
+                if (boosters)
                 {
                     boostsPanelAnim.gameObject.SetActive(false);
                 }
@@ -271,7 +271,7 @@ namespace TimeManagerEngine
                 }
                 else
                 {
-                    if (currLevel > 50) {
+                    if (currLevel > Player.level_world4) {
 						Player.I.NextScene = "SecondaryMetaMap";
 					} else {
 						Player.I.NextScene = "MetaMap";
@@ -282,7 +282,7 @@ namespace TimeManagerEngine
             }
             else if (mode == 1)
             {
-                if (currLevel > 50) {
+                if (currLevel > Player.level_world4) {
 					Player.I.NextScene = "SecondaryMetaMap";
 				} else {
 					Player.I.NextScene = "MetaMap";
