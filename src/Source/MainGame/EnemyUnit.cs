@@ -270,7 +270,7 @@ namespace TimeManagerEngine
             var poolBlockedPaths = new List<PathInfo>();
             PathInfo _notBlockedpath = null;
             PathInfo _blockedpath = null;
-            PathInfo _notBlockedPath = null;
+            PathInfo _nearestPath = null;
 
             if (targetObj == null || targetObj.additionalInfo_1 > 0)
             {
@@ -303,8 +303,8 @@ namespace TimeManagerEngine
                         if (poolNotBlockedPaths[i].Count < minDist)
                         {
                             minDist = poolNotBlockedPaths[i].Count;
-                            _notBlockedPath = poolNotBlockedPaths[i];
-                            targetObj = pathToPoolPoints[_notBlockedPath];
+                            _nearestPath = poolNotBlockedPaths[i];
+                            targetObj = pathToPoolPoints[_nearestPath];
                         }
                     }
                 }
@@ -316,15 +316,15 @@ namespace TimeManagerEngine
                         if (poolBlockedPaths[i].Count < minDist)
                         {
                             minDist = poolBlockedPaths[i].Count;
-                            _notBlockedPath = poolBlockedPaths[i];
-                            targetObj = pathToPoolPoints[_notBlockedPath];
+                            _nearestPath = poolBlockedPaths[i];
+                            targetObj = pathToPoolPoints[_nearestPath];
                         }
                     }
                 }
-                if (_notBlockedPath != null)
+                if (_nearestPath != null)
                 {
                     objectFinded = true;
-                    curPath = _notBlockedPath;
+                    curPath = _nearestPath;
                 }
             }
 
