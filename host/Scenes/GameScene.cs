@@ -83,7 +83,7 @@ namespace Host
             FinishPanel finish = Kit.Window<FinishPanel>(windows, "FinishPanel");
             finish.textTitle = Kit.Label(finish.gameObject, "Title", "finish_txt_title").gameObject;
             finish.textTitleLose = Kit.Label(finish.gameObject, "TitleLose", "finish_txt_title_lose").gameObject;
-            finish.stars = new GameObject[3];
+            finish.stars = new GameObject[Player.MAX_STARS];
             for (int i = 0; i < finish.stars.Length; i++)
             {
                 finish.stars[i] = Kit.Sprite(finish.gameObject, "Star" + (i + 1), "star", false).gameObject;
@@ -141,8 +141,8 @@ namespace Host
             timer.timeProgressFiller = Kit.Node(timer.gameObject, "Progress");
             timer.TimeProgresFill = Kit.Node<tk2dFilledSprite>(timer.timeProgressFiller, "Fill");
             timer.TimeProgresFill.SetSprite("timer_fill");
-            timer.stars = new GameObject[3];
-            timer.starsAnims = new Animation[3];
+            timer.stars = new GameObject[Player.MAX_STARS];
+            timer.starsAnims = new Animation[Player.MAX_STARS];
             for (int i = 0; i < timer.stars.Length; i++)
             {
                 timer.stars[i] = Kit.Sprite(timer.gameObject, "Star" + (i + 1), "star").gameObject;
