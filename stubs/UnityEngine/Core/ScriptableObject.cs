@@ -16,8 +16,7 @@ namespace UnityEngine
 
         public static ScriptableObject CreateInstance(Type type)
         {
-            ScriptableObject instance = (ScriptableObject)Activator.CreateInstance(type, true);
-            return instance;
+            return (ScriptableObject)Activator.CreateInstance(type, true);
         }
     }
 }
