@@ -71,7 +71,7 @@ namespace TimeManagerEngine
             pos.z = WorkersLayer.z;
             SetPosition(pos);
 
-            temp();
+            StartRunToNextPoint();
 
             wqGlobalSingletonBehaviour<AppTimer>.I.event_GameTimeScaleChanged += HandleGameTimeScaleChanged;
 
@@ -124,7 +124,7 @@ namespace TimeManagerEngine
 
         bool isWaitingForFireman = false;
 
-        private void temp()
+        private void StartRunToNextPoint()
         {
             if (isWaitingForFireman)
             {
@@ -198,7 +198,7 @@ namespace TimeManagerEngine
 
             ObjectPathPoint = prevPnt;
             this.curPath = this.GetPathToPoint(nextPnt);
-            this.StartRunToObject(temp, this.curPath, null);
+            this.StartRunToObject(StartRunToNextPoint, this.curPath, null);
         }
 
         public void PrepareForFireman()

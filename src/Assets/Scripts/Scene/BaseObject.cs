@@ -687,7 +687,7 @@ namespace TimeManagerEngine
 			return "";
 		}
 
-		public virtual WorkPoint GetClosestFreeWorkPoint(Vector3 workerPosition, ResourceType unityType = ResourceType.Res_Worker)
+		public virtual WorkPoint GetClosestFreeWorkPoint(Vector3 workerPosition, ResourceType unitType = ResourceType.Res_Worker)
 		{
 			return fakeWorkPoint;
 		}

@@ -134,9 +134,9 @@ namespace TimeManagerEngine
 
 		#region Work points
 
-		public override WorkPoint GetClosestFreeWorkPoint(Vector3 workerPosition, ResourceType unityType = ResourceType.Res_Worker)
+		public override WorkPoint GetClosestFreeWorkPoint(Vector3 workerPosition, ResourceType unitType = ResourceType.Res_Worker)
 		{
-			if(unityType == ResourceType.Res_Worker)
+			if(unitType == ResourceType.Res_Worker)
 			{
 				return workPoints
 					.SortBy((a, b) => { return Vector3.SqrMagnitude(a.visualPoint.position - workerPosition).CompareTo(Vector3.SqrMagnitude(b.visualPoint.position - workerPosition)) < 0; })
