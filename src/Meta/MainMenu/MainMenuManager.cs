@@ -186,7 +186,7 @@ namespace TimeManagerEngine
 				Player.I.comicsShowed[0] = 1;
 				Player.I.Save();
 			}
-			else if (Player.I.CurrentLevel >= 51 && Player.I.comicsShowed[7] == 1)
+			else if (Player.I.CurrentLevel > Player.level_world4 && Player.I.comicsShowed[7] == 1)
 			{
 				Player.I.NextScene = "SecondaryMetaMap";
 			}

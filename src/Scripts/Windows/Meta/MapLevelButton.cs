@@ -54,13 +54,13 @@ namespace TimeManagerEngine{
 		public void HandleOnMapButtonUpdate ()
 		{
 			Player currentPlayer = Player.Instance;
-			if (levelNum <= 50 && currentPlayer.CurrentLevel > 50)
+			if (levelNum <= Player.level_world4 && currentPlayer.CurrentLevel > Player.level_world4)
 			{
-				currentPlayer.CurrentLevel = 50;
+				currentPlayer.CurrentLevel = Player.level_world4;
 			}
-			if (levelNum > 50 && currentPlayer.CurrentLevel <= 50)
+			if (levelNum > Player.level_world4 && currentPlayer.CurrentLevel <= Player.level_world4)
 			{
-				currentPlayer.CurrentLevel = 51;
+				currentPlayer.CurrentLevel = Player.level_world4 + 1;
 			}
 			if (currentPlayer.MaxAvailableLevel < levelNum) {
 				
